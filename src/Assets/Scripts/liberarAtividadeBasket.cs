@@ -1,0 +1,46 @@
+using UnityEngine;
+using UnityEngine.UI;
+public class liberarAtividadeBasket : MonoBehaviour
+{
+
+    public GameObject mensagemHabilidade;
+    public Text textoHabilidadeFaltando;
+    public string mensagem;
+
+    public GameObject objetoHabilidade;
+    public string skill;
+
+
+    void OnTriggerEnter(Collider other)
+
+    {
+        if (other.tag == "Player")
+        {
+            if (PersistenceManager.instance.skills.basquete <= 100)
+
+            {
+                mensagemHabilidade.SetActive(true);
+                textoHabilidadeFaltando.text = Lean.Localization.LeanLocalization.GetTranslation("UI.NaoTem.Basket").Text;
+
+            }
+
+            if (PersistenceManager.instance.skills.basquete >= 100)
+
+            {
+                mensagemHabilidade.SetActive(false);
+                objetoHabilidade.SetActive(true);
+                Destroy(this.gameObject);
+            }
+        }
+    }
+
+    void OnTriggerExit(Collider other)
+
+    {
+        if (other.tag == "Player")
+        {
+
+            mensagemHabilidade.SetActive(false);
+        }
+    }
+}

@@ -1,0 +1,272 @@
+using UnityEngine;
+using UnityEngine.UI;
+using System.Collections;
+using System.Collections.Generic;
+using UnityStandardAssets.CrossPlatformInput;
+using UnityEngine.SceneManagement;
+
+public class entrarDialogo15 : MonoBehaviour
+{
+
+    public GameObject fadein;
+    public GameObject UIgame;
+    public GameObject john;
+    public GameObject gameControler;
+    public GameObject cameraJohn;
+    public GameObject cameraDialogo;
+    public AudioSource musicaAmbiente;
+
+    public GameObject avatarJohn;
+    public GameObject avatarJohnBebendo;
+    public GameObject avatarJohnZumbizando;
+
+    public GameObject avatarDr;
+    public GameObject avatarDrBebida;
+
+    public GameObject dialogoJohn;
+    public GameObject dialogoDr;
+
+    public GameObject nextJohn;
+    public GameObject nextDr;
+
+    public AudioClip nextAudio;
+    public AudioClip mordida;
+
+    public GameObject UIloja;
+    public GameObject canvasDialogo;
+    AudioSource musicaloja;
+    public GameObject missoesUIhud;
+    public Text johnText;
+    public Text drText;
+
+    public GameObject gerenciadorMissoes;
+    public GameObject colliderConversarLoja;
+
+    private int indice = 1;
+
+    public GameObject miniMap;
+    public GameObject canvasDinamico;
+
+    private bool podeNext = true;
+    public GameObject doutorNinja;
+    public GameObject mapa;
+    public gerenciadorMapaMenu mapaMenu;
+
+
+    // Use this for initialization
+    void Start()
+    {
+
+        StartCoroutine(iniciarDialogo());
+    }
+    void OnTriggerEnter(Collider other)
+    {
+
+        if (other.CompareTag("Player"))
+        {
+            StartCoroutine(iniciarDialogo());
+        }
+    }
+    IEnumerator iniciarDialogo()
+    {
+
+        mapaMenu.enabled = false;
+        miniMap.SetActive(false);
+        canvasDinamico.SetActive(false);
+
+        colliderConversarLoja.SetActive(false);
+        UIgame.SetActive(false);
+        missoesUIhud.SetActive(false);
+        Instantiate(fadein, this.transform.position, this.transform.rotation);
+        StartCoroutine(fadeAudio(musicaAmbiente));
+
+
+
+        yield return new WaitForSeconds(1f);
+        john.SetActive(false);
+        gameControler.SetActive(false);
+        cameraJohn.SetActive(false);
+        cameraDialogo.SetActive(true);
+
+        yield return new WaitForSeconds(0.05f);
+        this.GetComponent<AudioSource>().Play();
+        canvasDialogo.SetActive(true);
+        StartCoroutine(dialogo());
+    }
+
+    public IEnumerator fadeAudio(AudioSource tocador)
+    {
+
+        float startVolume = tocador.GetComponent<AudioSource>().volume;
+        float fadeTime = 0.5f;
+        while (tocador.GetComponent<AudioSource>().volume > 0)
+
+        {
+            tocador.GetComponent<AudioSource>().volume -= startVolume * Time.deltaTime / fadeTime;
+
+            yield return null;
+        }
+        tocador.GetComponent<AudioSource>().Stop();
+        tocador.GetComponent<AudioSource>().volume = startVolume;
+
+    }
+    IEnumerator dialogo()
+    {
+        Cursor.visible = true;
+
+        yield return new WaitForSeconds(1f);
+        acionarBalaoJohn("Dialogo.88");
+        avatarJohn.SetActive(true);
+
+
+        yield return new WaitForSeconds(1f);
+    }
+    public void next()
+    {
+        if (podeNext)
+        {
+            podeNext = false;
+            indice += 1;
+            switch (indice)
+            {
+                case 2:
+                    acionarBalaoJohn("Dialogo.89");
+                    avatarJohn.SetActive(true);
+                    mapa.SetActive(true);
+                    break;
+                case 3:
+                    acionarBalaoJohn("Dialogo.90");
+                    avatarJohn.SetActive(true);
+                    mapa.SetActive(false);
+                    break;
+                case 4:
+                    mapa.SetActive(false);
+                    fimDepapo();
+                    break;
+
+            }
+            StartCoroutine("voltarPodenext");
+        }
+    }
+
+
+    public void acionarBalaoJohn(string frase)
+    {
+        this.GetComponent<AudioSource>().PlayOneShot(nextAudio);
+
+        avatarDr.SetActive(false);
+        dialogoDr.SetActive(false);
+        avatarDrBebida.SetActive(false);
+
+        avatarJohnBebendo.SetActive(false);
+        avatarJohnZumbizando.SetActive(false);
+        avatarJohn.SetActive(false);
+        nextDr.SetActive(false);
+
+
+
+        drText.text = string.Empty;
+
+        dialogoJohn.SetActive(true);
+        nextJohn.SetActive(true);
+        johnText.text = Lean.Localization.LeanLocalization.GetTranslation(frase).Text;
+    }
+
+    public void acionarBalaoDr(string frase)
+    {
+        this.GetComponent<AudioSource>().PlayOneShot(nextAudio);
+
+        avatarJohn.SetActive(false);
+        avatarDrBebida.SetActive(false);
+        avatarJohnBebendo.SetActive(false);
+        avatarJohnZumbizando.SetActive(false);
+        avatarDr.SetActive(false);
+        dialogoJohn.SetActive(false);
+        nextJohn.SetActive(false);
+
+        johnText.text = string.Empty;
+
+        drText.text = Lean.Localization.LeanLocalization.GetTranslation(frase).Text;
+
+        dialogoDr.SetActive(true);
+        nextDr.SetActive(true);
+
+    }
+    public void acionarBalaoDrNinja(string frase)
+    {
+        this.GetComponent<AudioSource>().PlayOneShot(nextAudio);
+
+        avatarJohn.SetActive(false);
+        dialogoJohn.SetActive(false);
+        nextJohn.SetActive(false);
+
+        johnText.text = string.Empty;
+
+        drText.text = Lean.Localization.LeanLocalization.GetTranslation(frase).Text;
+
+        avatarDr.SetActive(false);
+        doutorNinja.SetActive(true);
+
+        dialogoDr.SetActive(true);
+        nextDr.SetActive(true);
+
+    }
+
+    void fimDepapo()
+    {
+        this.GetComponent<AudioSource>().PlayOneShot(nextAudio);
+
+        avatarJohn.SetActive(false);
+        dialogoJohn.SetActive(false);
+        nextJohn.SetActive(false);
+
+        johnText.text = string.Empty;
+
+        avatarDr.SetActive(false);
+        dialogoDr.SetActive(false);
+        nextDr.SetActive(false);
+
+        drText.text = string.Empty;
+
+
+        canvasDialogo.SetActive(false);
+        this.GetComponent<BoxCollider>().enabled = false;
+
+        StartCoroutine(sairLoja());
+
+    }
+    public void botaosair()
+    {
+        StartCoroutine(sairLoja());
+    }
+    public IEnumerator sairLoja()
+    {
+        Instantiate(fadein, this.transform.position, this.transform.rotation);
+        this.GetComponent<AudioSource>().PlayOneShot(nextAudio);
+        musicaloja = this.GetComponent<AudioSource>();
+        StartCoroutine(fadeAudio(musicaloja));
+        yield return new WaitForSeconds(2f);
+
+        UIgame.SetActive(true);
+        john.SetActive(true);
+        gameControler.SetActive(true);
+        cameraJohn.SetActive(true);
+        cameraDialogo.SetActive(false);
+        missoesUIhud.SetActive(true);
+        colliderConversarLoja.SetActive(true);
+        musicaAmbiente.GetComponent<AudioSource>().Play();
+        gerenciadorMissoes.GetComponent<gerenciadorMissoes>().proximaMissao();
+
+        Cursor.visible = false;
+        miniMap.SetActive(true);
+        canvasDinamico.SetActive(true);
+        mapaMenu.enabled = true;
+        Destroy(this.gameObject);
+
+    }
+    private IEnumerator voltarPodenext()
+    {
+        yield return new WaitForSeconds(0.4f);
+        podeNext = true;
+    }
+}

@@ -1,0 +1,11 @@
+using UnityEngine;
+
+public class boardBasketSound : MonoBehaviour {
+	public AudioClip som;
+		void OnTriggerEnter(Collider other){
+
+			if(other.CompareTag("ball")){
+				other.GetComponent<AudioSource>().PlayOneShot(som);
+			}
+		}
+}

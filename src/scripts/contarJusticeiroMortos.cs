@@ -1,0 +1,10 @@
+using UnityEngine;
+
+public class contarJusticeiroMortos : MonoBehaviour {
+	public gerenciadorJusticeiros gerJusticeiros;
+	// Use this for initialization
+	void Start () {
+	
+		gerJusticeiros.contarMortos ();
+	}
+}
