@@ -1,0 +1,8 @@
+// Stand-in for the car's follow camera (an outside asset): it follows the car once started.
+using UnityEngine;
+
+public class PlayerCamera : MonoBehaviour
+{
+    public int starts { get; private set; }
+    public void Start() { starts++; }
+}

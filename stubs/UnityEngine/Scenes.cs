@@ -1,0 +1,75 @@
+// Stand-in for scene loading (UnityEngine.SceneManagement, Application.LoadLevel*, AsyncOperation) and Application.
+// Scenes are not written: loading one makes its name the active scene.
+using System;
+
+namespace UnityEngine
+{
+    public class AsyncOperation : YieldInstruction
+    {
+        readonly string scene;
+        public AsyncOperation(string scene) { this.scene = scene; }
+        public float progress { get; private set; }
+        public bool isDone { get; private set; }
+        public bool allowSceneActivation { get; set; } = true;
+        public int priority { get; set; }
+
+        /// Loads a little each frame; stops at 0.9 until the scene may activate, as Unity does.
+        internal void Step()
+        {
+            if (isDone) return;
+            progress = Math.Min(0.9f, progress + 0.3f);
+            if (progress >= 0.9f && allowSceneActivation)
+            {
+                SceneManagement.SceneManager.Activate(scene);
+                progress = 1f; isDone = true;
+                Engine.loads.Remove(this);
+            }
+        }
+    }
+
+    public enum RuntimePlatform { WindowsPlayer, LinuxPlayer, Android, IPhonePlayer }
+
+    public static class Application
+    {
+        public static string loadedLevelName => SceneManagement.SceneManager.GetActiveScene().name;
+        public static void LoadLevel(string name) => SceneManagement.SceneManager.LoadScene(name);
+        public static void LoadLevel(int index) => SceneManagement.SceneManager.LoadScene(index);
+        public static AsyncOperation LoadLevelAsync(string name) => SceneManagement.SceneManager.LoadSceneAsync(name);
+        public static void Quit() => Engine.QuitRequested = true;
+        public static bool isPlaying => true;
+        public static RuntimePlatform platform => RuntimePlatform.LinuxPlayer;
+        public static int targetFrameRate { get; set; } = -1;
+        public static string persistentDataPath => System.IO.Path.GetTempPath();
+        public static void OpenURL(string url) { }
+    }
+}
+
+namespace UnityEngine.SceneManagement
+{
+    public struct Scene
+    {
+        public Scene(string name) { this.name = name; }
+        public string name { get; }
+        public int buildIndex => -1;
+    }
+
+    public enum LoadSceneMode { Single, Additive }
+
+    public static class SceneManager
+    {
+        internal static Scene active = new Scene("");
+        /// How many times a scene was activated.
+        public static int loadCount { get; private set; }
+        public static Scene GetActiveScene() => active;
+        internal static void Activate(string name) { active = new Scene(name); loadCount++; }
+        public static void LoadScene(string name) => Activate(name);
+        public static void LoadScene(string name, LoadSceneMode mode) => Activate(name);
+        public static void LoadScene(int index) => Activate("scene" + index);
+        public static AsyncOperation LoadSceneAsync(string name)
+        {
+            var op = new AsyncOperation(name);
+            Engine.loads.Add(op);
+            return op;
+        }
+    }
+}
