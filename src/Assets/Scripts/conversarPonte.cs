@@ -17,6 +17,7 @@ public class conversarPonte : MonoBehaviour
             PlayerPrefs.GetString("entrouBike") != "true")
         {
             interação.SetActive(true);
+            detector.SetActive(true);
             detector.GetComponent<verificadorConstruirMateriais>().verificar();
 
         }
