@@ -65,6 +65,7 @@ public class MeleeweaponInimigo : MonoBehaviour
 
     void HitCooldown()
     {
+        hasHit = false;
     }
 
     public void Attack()
