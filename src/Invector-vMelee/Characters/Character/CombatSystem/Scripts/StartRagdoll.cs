@@ -15,5 +15,6 @@ public class StartRagdoll : MonoBehaviour
     {
         yield return new WaitForSeconds(0.2f);
         var ragdollComponent = GetComponent<vRagdoll>();
+        ragdollComponent.ActivateRagdoll();
     }
 }
