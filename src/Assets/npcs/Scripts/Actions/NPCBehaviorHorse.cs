@@ -110,6 +110,10 @@ public class NPCBehaviorHorse : MonoBehaviour
         {
             spawn.vivo = false;
         }
+        if (setoresManager != null)
+        {
+            setoresManager.RegistrarMorte();
+        }
     }
 
     public void sortearHabilidades()

@@ -101,6 +101,10 @@ public class NPCBehaviour : MonoBehaviour
         {
             spawn.vivo = false;
         }
+        if (setoresManager != null)
+        {
+            setoresManager.RegistrarMorte();
+        }
         if (isJusticeiro)
         {
             

@@ -109,6 +109,10 @@ public class NPCBehaviourCoringa : MonoBehaviour
         {
             spawn.vivo = false;
         }
+        if (setoresManager != null)
+        {
+            setoresManager.RegistrarMorte();
+        }
     }
 
     public void sortearHabilidades()
