@@ -100,19 +100,19 @@ public class ZombieAttackHelper : MonoBehaviour
     public void HandleAttack()
     {
         CheckRange();
-        StatsManager.Instance.AddBrain();
+        if (target) StatsManager.Instance.AddBrain();
     }
     
     public void HandleAttackPolicial()
     {
         CheckRange();
-        StatsManager.Instance.AddCopsKilled();
+        if (target) StatsManager.Instance.AddCopsKilled();
     }
     
     public void HandleAttackVaca()
     {
         CheckRange();
-        StatsManager.Instance.AddCowsKilled();
+        if (target) StatsManager.Instance.AddCowsKilled();
     }
 
     IEnumerator AttackCamera()
