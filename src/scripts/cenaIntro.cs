@@ -11,7 +11,7 @@ public class cenaIntro : MonoBehaviour
     // Use this for initialization
     void Start()
     {
-
+        StartCoroutine(carregarCena());
     }
 
     // Update is called once per frame
