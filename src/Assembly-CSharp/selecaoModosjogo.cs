@@ -24,6 +24,7 @@ public class selecaoModosjogo : MonoBehaviour {
 
 	// Use this for initialization
 	void  Start () {
+		StartCoroutine(modosGame());
 	}
 
 	private IEnumerator modosGame(){
