@@ -260,6 +260,10 @@ public class PersistenceManager : MonoBehaviour {
         {
             return skills.reparar;
         }
+        if (skill == GerenciadorDeHabilidades.SKILL_PIANO_KEY)
+        {
+            return skills.piano;
+        }
         return 0;
     }
 
@@ -308,6 +312,10 @@ public class PersistenceManager : MonoBehaviour {
         if (skill == GerenciadorDeHabilidades.SKILL_REPARAR_KEY)
         {
             skills.reparar = value;
+        }
+        if (skill == GerenciadorDeHabilidades.SKILL_PIANO_KEY)
+        {
+            skills.piano = value;
         }
     }
 }
