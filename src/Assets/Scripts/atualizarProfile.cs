@@ -106,7 +106,7 @@ public class atualizarProfile : MonoBehaviour {
         valorCavalo.text = PlayerPrefs.GetFloat(GerenciadorDeHabilidades.SKILL_CAVALO_KEY).ToString() + "%";
 
         dirigirCaminhao.value = PlayerPrefs.GetFloat(GerenciadorDeHabilidades.SKILL_CAMINHAO_KEY);
-        valorArcoFlecha.text = PlayerPrefs.GetFloat(GerenciadorDeHabilidades.SKILL_CAMINHAO_KEY).ToString() + "%";
+        valorDirigirCaminhao.text = PlayerPrefs.GetFloat(GerenciadorDeHabilidades.SKILL_CAMINHAO_KEY).ToString() + "%";
 
         dirigirCarro.value = PlayerPrefs.GetFloat(GerenciadorDeHabilidades.SKILL_CARRO_KEY);
         valorDirigirCarro.text = PlayerPrefs.GetFloat(GerenciadorDeHabilidades.SKILL_CARRO_KEY).ToString() + "%";
