@@ -68,7 +68,6 @@ public class FishingPoint : MonoBehaviour
 				IsFishMode = false;
 				vGameController.instance.currentPlayer.SetActive (true);
 				Destroy (currentFisherman);
-				vGameController.instance.currentPlayer.GetComponent<vThirdPersonMotor> ().currentHealth = vGameController.instance.currentPlayer.GetComponent<vThirdPersonMotor> ().currentHealth + energyToConsumeWhenFinished;
 				terminarPescaria ();
 			} else {
                 ui.ShowlancarLinha();
