@@ -144,4 +144,128 @@ public class D_MinigamesTests : TesteDeJogo
         Assert.Equal(0f, p.energyToConsumeWhenFinished);
         Assert.Empty(Engine.Errors);
     }
+
+    // ---- D2 mining ----
+
+    /// The rock: the detector (E) and the mining minigame inside the rock (objetoPai), John with his ore.
+    static minerar MontarMina(int minerios)
+    {
+        PlayerPrefs.SetInt("minerios", minerios);
+        Inventario();
+        var pedra = new GameObject("pedra");
+        var m = Montar<minerar>(null, x => { x.minerarBarra.gameObject.AddComponent<AudioSource>(); x.objetoPai = pedra; x.johnOriginal = John; }, false, pedra.transform);
+        m.miniGame = m.gameObject;
+        m.detectorMinerar = Montar<detectorMinerar>(d => { d.cavarMinigame = d.controlecavar = m.gameObject; d.john = John; }).gameObject;
+        Engine.RunFor(0.2f);
+        ApertarE();
+        return m;
+    }
+
+    /// Clicks when the sweeping bar is inside (or outside) the window the rock shows.
+    static void Bater(minerar m, bool dentro)
+    {
+        Assert.True(Ate(() =>
+        {
+            float v = m.minerarBarra.value;
+            int min = Privado<int>(m, "limiteMinimo"), max = Privado<int>(m, "limiteMaximo");
+            return Privado<bool>(m, "podeBater") && (dentro ? v >= min + 2 && v <= max - 2 : v < min - 2 || v > max + 2);
+        }, 5f));
+        Clicar();
+        Engine.RunFor(0.7f);
+    }
+
+    [Fact]
+    public void D2_minerar_E_tres_acertos_na_janela_ganham_minerio_no_inventario_que_o_save_guarda()
+    {
+        var m = MontarMina(2);
+        Assert.False(John.activeSelf);
+        for (int i = 0; i < 3; i++) Bater(m, true);
+        Assert.True(m.hudPremio.activeSelf);
+        ApertarE();
+        Assert.True(John.activeSelf);
+        Assert.Equal(3, PersistenceManager.instance.inventory.minerios);
+        Assert.Equal("3", m.uiMinerios.text);
+        Assert.Null(GameObject.Find("pedra"));
+        PersistenceManager.instance.Save();
+        Assert.Equal(3, PlayerPrefs.GetInt("minerios"));
+        Assert.Empty(Engine.Errors);
+    }
+
+    // ---- D4 digging ----
+
+    /// The digging spot: the detector D (E) and the dig C (controleCavar or controleCavarMissao), 3 hits or 3 misses.
+    static dynamic MontarCavar<C, D>(int moedas) where C : MonoBehaviour where D : MonoBehaviour
+    {
+        PlayerPrefs.SetInt("moedas", moedas);
+        Inventario();
+        dynamic c = Montar<C>(x => { dynamic y = x; y.maxValor = 3; y.imagens = Objetos(4); y.uiPremios = Objetos(3); y.john = John; },
+            x => ((GameObject)((dynamic)x).morroTerra).AddComponent<AudioSource>(), false);
+        c.miniGame = c.gameObject;
+        Montar<D>(x => { dynamic y = x; y.cavarMinigame = y.controlecavar = c.gameObject; y.john = John; });
+        Engine.Frame();
+        ApertarE();
+        return c;
+    }
+
+    /// Clicks when the right arrow (imagens[0]) shows, or when another one does.
+    static void Cavar(dynamic c, bool certo)
+    {
+        GameObject[] imagens = c.imagens;
+        Assert.True(Ate(() => certo ? imagens[0].activeSelf : imagens[1].activeSelf || imagens[2].activeSelf, 10f));
+        Clicar();
+        Engine.RunFor(0.4f);
+    }
+
+    [Fact]
+    public void D4_cavar_E_tres_acertos_na_seta_certa_ganham_moedas_no_inventario_e_E_fecha()
+    {
+        UnityEngine.Random.InitState(2);
+        var c = MontarCavar<controleCavar, detectorcavar>(5);
+        Assert.False(John.activeSelf);
+        for (int i = 0; i < 3; i++) Cavar(c, true);
+        Engine.RunFor(0.5f);
+        Assert.True(((GameObject[])c.uiPremios)[1].activeSelf);
+        Assert.Equal(15, PersistenceManager.instance.inventory.moedas);
+        Assert.Equal("15", ((UnityEngine.UI.Text)c.uiMoedas).text);
+        ApertarE();
+        Assert.True(John.activeSelf);
+        Assert.True((GameObject)c.miniGame == null);
+        PersistenceManager.instance.Save();
+        Assert.Equal(15, PlayerPrefs.GetInt("moedas"));
+        Assert.Empty(Engine.Errors);
+    }
+
+    [Fact]
+    public void D4_cavar_missao_ganha_moedas_e_E_abre_o_dialogo()
+    {
+        UnityEngine.Random.InitState(1);
+        var c = MontarCavar<controleCavarMissao, detectorCavarMissao>(0);
+        for (int i = 0; i < 3; i++) Cavar(c, true);
+        Engine.RunFor(0.5f);
+        Assert.Equal(1, PersistenceManager.instance.inventory.moedas);
+        Assert.Equal("1", ((UnityEngine.UI.Text)c.uiMoedas).text);
+        ApertarE();
+        Assert.True(((GameObject)c.dialogo).activeSelf);
+        Assert.True(John.activeSelf);
+        Assert.Empty(Engine.Errors);
+    }
+
+    [Fact]
+    public void D2_D4_erros_baixam_os_acertos_e_no_fim_o_minigame_desiste_mineracao_e_pa_quebrada()
+    {
+        var m = MontarMina(2);
+        for (int i = 0; i < 3; i++) Bater(m, false);
+        Assert.False(m.gameObject.activeSelf);
+        Assert.True(m.detectorMinerar.activeSelf && John.activeSelf);
+        Assert.Equal(2, PersistenceManager.instance.inventory.minerios);
+
+        Engine.Reset();
+        var c = MontarCavar<controleCavar, detectorcavar>(5);
+        for (int i = 0; i < 3; i++) Cavar(c, false);
+        Engine.RunFor(0.5f);
+        Assert.False(((GameObject)c.miniGame).activeSelf);
+        Assert.True(((GameObject)c.iconePa).activeSelf && John.activeSelf);
+        Assert.Equal(5, PersistenceManager.instance.inventory.moedas);
+        Assert.Empty(Engine.Errors);
+    }
 }

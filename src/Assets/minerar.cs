@@ -126,8 +126,8 @@ public class minerar : MonoBehaviour {
 			johnOriginal.SetActive (true);
 			cameraJohn.SetActive (true);
 
-			PlayerPrefs.SetInt("minerios", PlayerPrefs.GetInt("minerios") + 1);
-			uiMinerios.text = PlayerPrefs.GetInt ("minerios").ToString();
+			PersistenceManager.instance.inventory.minerios = PersistenceManager.instance.inventory.minerios + 1;
+			uiMinerios.text = PersistenceManager.instance.inventory.minerios.ToString();
 
 			Destroy (objetoPai);
 		

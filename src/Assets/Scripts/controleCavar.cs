@@ -120,8 +120,8 @@ public class controleCavar : MonoBehaviour
         {
             if (indicePremio == 0) //== (1moeda)
             {
-                PlayerPrefs.SetInt("moedas", PlayerPrefs.GetInt("moedas") + 1); //== somar patamares para o usuario
-                uiMoedas.text = PlayerPrefs.GetInt("moedas").ToString(); //== atualizar o texto de quantas moedas agora
+                PersistenceManager.instance.inventory.moedas = PersistenceManager.instance.inventory.moedas + 1; //== somar patamares para o usuario
+                uiMoedas.text = PersistenceManager.instance.inventory.moedas.ToString(); //== atualizar o texto de quantas moedas agora
                 GetComponent<AudioSource>().PlayOneShot(premioSom); //== som de ganhar premio
                 uiPremios[indicePremio].SetActive(true); //== ativar premio
                 premio = true; //== apenas msg p informar ao codigo para n deixar clicar onde n deve
@@ -130,8 +130,8 @@ public class controleCavar : MonoBehaviour
             }
             if (indicePremio == 1) //== (10moedas)
             {
-                PlayerPrefs.SetInt("moedas", PlayerPrefs.GetInt("moedas") + 10); //== somar patamares para o usuario
-                uiMoedas.text = PlayerPrefs.GetInt("moedas").ToString(); //== atualizar o texto de quantas moedas agora
+                PersistenceManager.instance.inventory.moedas = PersistenceManager.instance.inventory.moedas + 10; //== somar patamares para o usuario
+                uiMoedas.text = PersistenceManager.instance.inventory.moedas.ToString(); //== atualizar o texto de quantas moedas agora
                 GetComponent<AudioSource>().PlayOneShot(premioSom); //== som de ganhar premio
                 uiPremios[indicePremio].SetActive(true); //== ativar premio
                 premio = true; //== apenas msg p informar ao codigo para n deixar clicar onde n deve
