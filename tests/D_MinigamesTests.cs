@@ -2,6 +2,7 @@
 using System;
 using System.Linq;
 using System.Reflection;
+using CompleteProject;
 using Invector;
 using Lean.Localization;
 using RacingGameKit;
@@ -266,6 +267,254 @@ public class D_MinigamesTests : TesteDeJogo
         Assert.False(((GameObject)c.miniGame).activeSelf);
         Assert.True(((GameObject)c.iconePa).activeSelf && John.activeSelf);
         Assert.Equal(5, PersistenceManager.instance.inventory.moedas);
+        Assert.Empty(Engine.Errors);
+    }
+
+    [Fact]
+    public void D3_cortar_madeira_E_cliques_dentro_da_barra_de_tempo_derrubam_o_tronco()
+    {
+        Cena.Jogador();
+        var c = Montar<cortarMadeira>(null, x => { x.tempo.maxValue = 30; x.troncosCortados.AddComponent<AudioSource>(); x.johnOriginal = John; x.mecanicasPai = x.gameObject; }, false);
+        Montar<detectorTroncoCortar>(d => { d.cortarMinigame = c.gameObject; d.john = John; });
+        ApertarE();
+        Assert.False(John.activeSelf);
+        for (int i = 0; i < 31; i++) { Clicar(); Engine.RunFor(0.1f); }
+        Assert.True(c.troncosCortados.activeSelf && c.troncosCortados.GetComponent<AudioSource>().isPlaying);
+        Assert.True(c.camera3.activeSelf && John.activeSelf);
+        Assert.True(c.troncoPai == null);
+        Assert.Empty(Engine.Errors);
+    }
+
+    [Fact]
+    public void D5_lockpick_repoe_as_gazuas_abre_o_bau_e_a_derrota_devolve_o_jogo()
+    {
+        Cena.Jogador(j => j.AddComponent<LHToolkit.Misc.LHInventory>());
+        var l = Cena.Montar<LockPickHelper>(x => x.closedInstance.SetActive(true));
+        l.ResetLockpicks();
+        Assert.Equal(10, John.GetComponent<LHToolkit.Misc.LHInventory>().inventory[0].count);
+        l.textoInteracao.SetActive(true);
+        l.Opened();
+        Engine.Frame();
+        Assert.True(l.openedPrefab.activeSelf && !l.textoInteracao.activeSelf && l.closedInstance == null);
+        var g = Cena.Montar<gerenciadorLockpickGame>();
+        g.perdeu();
+        Assert.True(new[] { g.cameraJohn, g.hudPrincipal, g.hudDinamica, g.miniMap, g.musicaAmbiente, g.icone }.All(o => o.activeSelf));
+    }
+
+    // ---- D6 basketball ----
+
+    [Fact]
+    public void D6_basquete_E_entra_segurar_e_soltar_o_mouse_arremessa_cestas_pontuam_com_combos_e_desafios_E_sai()
+    {
+        Inventario();
+        new GameObject("stats").AddComponent<StatsManager>();
+        var jogo = new GameObject("basketGame");
+        jogo.SetActive(false);
+        GameObject Filho(string nome, string tag, Transform pai, params Type[] tipos)
+        {
+            var g = new GameObject(nome) { tag = tag };
+            g.transform.SetParent(pai ?? jogo.transform);
+            foreach (var t in tipos) g.AddComponent(t);
+            return g;
+        }
+        var jogador = Filho("playerBasket", "Player", null, typeof(CharacterMotor), typeof(MouseLook));
+        var cam = Filho("camera", "MainCamera", jogador.transform, typeof(Camera), typeof(MouseLook), typeof(Shoot), typeof(Options));
+        var hud = Filho("HUD", "Hud", null, typeof(HUD)).GetComponent<HUD>();
+        var placar = Filho("scoreboard", "Untagged", null, typeof(AudioSource), typeof(Score)).GetComponent<Score>();
+        Filho("aro1", "Aro1", null); Filho("aro2", "Aro2", null);
+        var bola = Prefab("Ball", typeof(SphereCollider), typeof(AudioSource), typeof(PickUpBall));
+        bola.tag = "ball";
+        bola.GetComponent<PickUpBall>().hud = hud.gameObject;
+        bola.GetComponent<PickUpBall>().Bola = bola;
+        var shoot = cam.GetComponent<Shoot>();
+        var opcoes = cam.GetComponent<Options>();
+        hud.cameraJogador = cam; hud.lanzaBolaScript = shoot;
+        shoot.hudScript = hud; shoot.ballGo = bola; shoot.channelCount = 6; shoot.clips = new AudioClip[7];
+        opcoes.player = jogador; opcoes.hudScript = hud;
+        placar.hud = hud.gameObject; placar.hudscript = hud;
+        foreach (var c in new MonoBehaviour[] { hud, placar, shoot, opcoes }) Cena.Preencher(c, 0);
+        shoot.hands.AddComponent<Animation>();
+        var onOff = Cena.Montar<ligarDesligarJohn>();
+        var entrada = Montar<entrarBasket>(e => { e.basketGame = jogo; e.onOff = onOff.gameObject; }, e => e.bola.AddComponent<Rigidbody>());
+        var partida = jogo.AddComponent<jogarbasket>();
+        partida.HUD = hud.gameObject; partida.hudScript = hud; partida.jogoBasket = jogo; partida.playerBasket = jogador;
+        partida.johnZumbi = John; partida.bola = entrada.bola; partida.triggerbasket = entrada; partida.onOff = onOff.gameObject;
+        Cena.Preencher(partida, 0);
+
+        ApertarE();
+        Assert.True(entrada.introducaoBasket.activeSelf && !onOff.cavalos.activeSelf);
+        Engine.RunFor(1.6f);
+        Assert.True(jogo.activeSelf && partida.canvasBasket.activeSelf && hud.GameStarted);
+        Assert.False(John.activeSelf);
+
+        Engine.HoldMouse();
+        Engine.RunFor(0.5f);
+        Engine.ReleaseMouse();
+        Engine.RunFrames(2);
+        Assert.InRange(shoot.power, 0.45f, 0.55f);
+        Assert.True(shoot.medium2);
+        var arremesso = GameObject.Find("Ball(Clone)");
+        Assert.NotNull(arremesso);
+        Assert.False(shoot.inHand);
+        Cena.Montar<boardBasketSound>().SendMessage("OnTriggerEnter", arremesso.GetComponent<Collider>());
+        Assert.Single(arremesso.GetComponent<AudioSource>().oneShots);
+        arremesso.SendMessage("OnTriggerEnter", new GameObject("maos") { layer = 10 }.AddComponent<BoxCollider>());
+        Engine.Frame();
+        Assert.True(shoot.inHand && arremesso == null);
+
+        for (int i = 0; i < 15; i++) { placar.PlusScore(2); placar.PlusBalls(1); }
+        Engine.RunFor(1.1f);
+        Assert.Equal("Score: 30", hud.scoreUI.text);
+        Assert.Equal((5, 5), (placar.x2, placar.x3));
+        Assert.True(placar.make30.activeSelf && !placar.make50.activeSelf);
+        Assert.Equal(1, PlayerPrefs.GetInt("missaoBasket30"));
+        Assert.Equal("+ 20xp", placar.xpText.text);
+        Assert.Equal(30, PlayerPrefs.GetInt(StatsManager.BASKETBALL_KEY));
+
+        ApertarE();
+        Assert.True(John.activeSelf && !jogo.activeSelf && entrada.bola.activeSelf && onOff.cavalos.activeSelf);
+        Assert.False(entrada.bola.GetComponent<Rigidbody>().isKinematic);
+        Engine.RunFor(0.3f);
+        Assert.True(entrada.bola.GetComponent<Rigidbody>().isKinematic);
+        Assert.Empty(Engine.Errors);
+    }
+
+    // ---- D7 rings challenge, D8 races ----
+
+    /// The world a challenge leaves and comes back to: John, the inventory, onOffJohn and gerenciadores/gerenciadormapaemenu;
+    /// then the challenge's detector D with its prefab.
+    static dynamic MontarDesafio<D>(GameObject prefab) where D : MonoBehaviour
+    {
+        Inventario(j => j.AddComponent<vMeleeManager>());
+        Cena.Montar<ligarDesligarJohn>(l => l.johnPlayer = John, "onOffJohn");
+        var pausa = Cena.Montar<gerenciadorMapaMenu>(null, "gerenciadormapaemenu", false);
+        pausa.transform.SetParent(new GameObject("gerenciadores").transform);
+        pausa.gameObject.SetActive(true);
+        dynamic d = Montar<D>(x => { dynamic y = x; y.corrida = prefab; y.johnPlayer = John; y.onOff = GameObject.Find("onOffJohn"); y.pauseMenu = pausa; });
+        Engine.Frame();
+        ApertarE();
+        Assert.True(((GameObject)d.canvasConversa).activeSelf && !pausa.enabled);
+        d.aceitarCorrida();
+        Engine.Frame();
+        Assert.False(John.activeSelf);
+        Assert.True(pausa.enabled);
+        return d;
+    }
+    static gerenciadorMapaMenu Pausa => GameObject.Find("gerenciadores/gerenciadormapaemenu").GetComponent<gerenciadorMapaMenu>();
+
+    /// The rings scene: two rings and the clock (min minutes, hour 0).
+    static inputsArgolas Argolas(int min)
+    {
+        var cenario = Prefab("cenarioArgolas", typeof(AudioSource), typeof(inputsArgolas), typeof(contadortempo));
+        var argolas = cenario.GetComponent<inputsArgolas>();
+        argolas.argolasTotal = 2;
+        var relogio = cenario.GetComponent<contadortempo>();
+        relogio.gerenciador = argolas;
+        relogio.min = min;
+        Cena.Preencher(argolas, 0);
+        Cena.Preencher(relogio, 0);
+        for (int i = 0; i < 2; i++)
+        {
+            var anel = new GameObject("anel", typeof(AudioSource), typeof(MeshRenderer), typeof(rings));
+            anel.transform.SetParent(cenario.transform);
+            anel.GetComponent<rings>().gerenciador = argolas;
+        }
+        MontarDesafio<detectorArgolas>(cenario);
+        return GameObject.Find("cenarioArgolas(Clone)").GetComponent<inputsArgolas>();
+    }
+
+    [Fact]
+    public void D7_argolas_E_aceitar_passar_as_argolas_antes_do_relogio_ganha_o_premio_e_volta_ao_John()
+    {
+        var a = Argolas(60);
+        Assert.Equal("0/2", a.uiContador.text);
+        var voador = new GameObject("voador") { tag = "Player" }.AddComponent<BoxCollider>();
+        foreach (var anel in a.GetComponentsInChildren<rings>()) anel.SendMessage("OnTriggerEnter", voador);
+        Assert.Equal("2/2", a.uiContador.text);
+        Engine.RunFor(2.1f);
+        Assert.True(a.canvasPremio.activeSelf && !a.canvasLoose.activeSelf && !Pausa.enabled);
+        a.ganharMadeira();
+        Assert.Equal(5, PersistenceManager.instance.inventory.madeiras);
+        Engine.RunFor(1.6f);
+        Assert.Null(GameObject.Find("cenarioArgolas(Clone)"));
+        Assert.True(John.activeSelf && Pausa.enabled);
+        Engine.RunFor(2.5f);
+        Assert.Equal(1, John.GetComponent<vMeleeManager>().inits);
+        Assert.Equal("false", PlayerPrefs.GetString("iniciou_corrida"));
+        Assert.Empty(Engine.Errors);
+    }
+
+    [Fact]
+    public void D7_o_fim_do_relogio_das_argolas_e_a_tela_de_derrota()
+    {
+        var a = Argolas(2);
+        Engine.RunFor(3.1f);
+        Assert.False(a.canvasLoose.activeSelf);
+        Engine.RunFor(2.1f);
+        Assert.True(a.canvasLoose.activeSelf && !a.canvasPremio.activeSelf);
+        Assert.Empty(Engine.Errors);
+    }
+
+    /// A race scene (corrida_teste) with the kit's race manager and the player's racer.
+    static Race_Manager Corrida<I>() where I : MonoBehaviour
+    {
+        var corrida = Prefab("corrida_teste", typeof(AudioSource), typeof(Race_Manager), typeof(I));
+        var piloto = new GameObject("RGKCar_Player_1", typeof(Racer_Register));
+        piloto.transform.SetParent(corrida.transform);
+        corrida.GetComponent<Race_Manager>().Player1 = piloto;
+        dynamic entradas = corrida.GetComponent<I>();
+        entradas.race = corrida.GetComponent<Race_Manager>();
+        Cena.Preencher(entradas, 0);
+        MontarDesafio<detectorCorridaTeste>(corrida);
+        return GameObject.Find("corrida_teste(Clone)").GetComponent<Race_Manager>();
+    }
+    static void Chegar(Race_Manager r, int posicao)
+    {
+        r.Player1.GetComponent<Racer_Register>().RacerStanding = posicao;
+        r.IsRaceFinished = true;
+        Engine.RunFor(2.1f);
+    }
+
+    [Fact]
+    public void D8_corrida_E_aceitar_chegar_em_primeiro_da_o_premio_e_volta_ao_John()
+    {
+        var r = Corrida<inputsCorrida>();
+        var c = r.GetComponent<inputsCorrida>();
+        Chegar(r, 1);
+        Assert.True(c.canvasPremio.activeSelf && !Pausa.enabled);
+        c.ganharDinheiro();
+        Assert.Equal(5, PersistenceManager.instance.inventory.moedas);
+        Engine.RunFor(1.6f);
+        Assert.Null(GameObject.Find("corrida_teste(Clone)"));
+        Assert.True(John.activeSelf && Pausa.enabled);
+        Assert.Empty(Engine.Errors);
+    }
+
+    [Fact]
+    public void D8_corrida2_E_pergunta_continuar_ou_sair_e_sair_tira_os_carros_e_volta_ao_John()
+    {
+        var r = Corrida<inputsCorrida2>();
+        var c = r.GetComponent<inputsCorrida2>();
+        var carro = UnityEngine.Object.Instantiate(Prefab("carro_corrida_05"));
+        ApertarE();
+        Assert.True(c.canvasSaida.activeSelf && Time.timeScale == 0 && !Pausa.enabled);
+        c.continuarCorrida();
+        Assert.True(Time.timeScale == 1 && !c.canvasSaida.activeSelf);
+        ApertarE();
+        c.sair();
+        Engine.RunFor(1.6f);
+        Assert.True(carro == null && GameObject.Find("corrida_teste(Clone)") == null);
+        Assert.True(John.activeSelf && Pausa.enabled);
+        Assert.Empty(Engine.Errors);
+    }
+
+    [Fact]
+    public void D8_o_premio_da_corrida_segue_a_posicao_de_chegada()
+    {
+        var r = Corrida<inputsCorrida2>();
+        var c = r.GetComponent<inputsCorrida2>();
+        Chegar(r, 2);
+        Assert.True(c.canvasLoose.activeSelf && !c.canvasPremio.activeSelf);
         Assert.Empty(Engine.Errors);
     }
 }

@@ -113,7 +113,7 @@ public class HUD : MonoBehaviour
 					
 					maxTime = 1;
 					
-					scoreScript = scoreboard.GetComponent<Score> ();
+					scoreScript = FindObjectOfType<Score> ();
 					
 					i++;	
 				}
