@@ -111,7 +111,7 @@ public class D_MinigamesTests : TesteDeJogo
         Assert.NotNull(GameObject.Find("Pescador(Clone)"));
 
         LancarAteMorder(p);
-        Assert.True(Ate(() => { for (int i = 0; i < 6; i++) { if (i == 0) Engine.Click(); Engine.Frame(); } return p.ui.caught1.activeSelf; }, 10f));
+        Assert.True(Ate(() => { Clicar(); Engine.RunFrames(5); return p.ui.caught1.activeSelf; }, 1f));
         Engine.RunFor(2.1f);
         Assert.True(p.ui.catchUI.activeSelf);
         Assert.Equal("Big Fish", p.ui.fishName.text);
