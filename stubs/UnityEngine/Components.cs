@@ -75,10 +75,23 @@ namespace UnityEngine
         public int GetInteger(string name) => parameters.TryGetValue(name, out var v) && v is int i ? i : 0;
         public void SetTrigger(string name) { parameters[name] = true; triggers.Add(name); }
         public void ResetTrigger(string name) => parameters[name] = false;
-        public void Play(string state) => currentState = state;
-        public void Play(string state, int layer) => currentState = state;
-        public void Play(string state, int layer, float normalizedTime) => currentState = state;
-        public void CrossFade(string state, float duration) => currentState = state;
+        /// The controller's state machine behaviours (the host adds them, as the controller asset holds them):
+        /// told when the animator leaves a state and enters another.
+        public List<StateMachineBehaviour> behaviours { get; } = new List<StateMachineBehaviour>();
+        void Enter(string state)
+        {
+            var left = currentState;
+            currentState = state;
+            foreach (var b in behaviours.ToArray())
+            {
+                if (left != "") b.OnStateExit(this, new AnimatorStateInfo { stateName = left }, 0);
+                b.OnStateEnter(this, new AnimatorStateInfo { stateName = state }, 0);
+            }
+        }
+        public void Play(string state) => Enter(state);
+        public void Play(string state, int layer) => Enter(state);
+        public void Play(string state, int layer, float normalizedTime) => Enter(state);
+        public void CrossFade(string state, float duration) => Enter(state);
         public AnimatorStateInfo GetCurrentAnimatorStateInfo(int layer) => new AnimatorStateInfo { stateName = currentState };
     }
 
