@@ -252,6 +252,10 @@ public class PersistenceManager : MonoBehaviour {
         {
             return skills.pescar;
         }
+        if (skill == GerenciadorDeHabilidades.SKILL_PIANO_KEY)
+        {
+            return skills.piano;
+        }
         if (skill == GerenciadorDeHabilidades.SKILL_PLANTAR_KEY)
         {
             return skills.plantar;
@@ -300,6 +304,10 @@ public class PersistenceManager : MonoBehaviour {
         if (skill == GerenciadorDeHabilidades.SKILL_PESCAR_KEY)
         {
             skills.pescar = value;
+        }
+        if (skill == GerenciadorDeHabilidades.SKILL_PIANO_KEY)
+        {
+            skills.piano = value;
         }
         if (skill == GerenciadorDeHabilidades.SKILL_PLANTAR_KEY)
         {
