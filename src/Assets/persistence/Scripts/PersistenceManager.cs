@@ -252,10 +252,6 @@ public class PersistenceManager : MonoBehaviour {
         {
             return skills.pescar;
         }
-        if (skill == GerenciadorDeHabilidades.SKILL_PIANO_KEY)
-        {
-            return skills.piano;
-        }
         if (skill == GerenciadorDeHabilidades.SKILL_PLANTAR_KEY)
         {
             return skills.plantar;
@@ -263,6 +259,10 @@ public class PersistenceManager : MonoBehaviour {
         if (skill == GerenciadorDeHabilidades.SKILL_REPARAR_KEY)
         {
             return skills.reparar;
+        }
+        if (skill == GerenciadorDeHabilidades.SKILL_PIANO_KEY)
+        {
+            return skills.piano;
         }
         return 0;
     }
@@ -305,10 +305,6 @@ public class PersistenceManager : MonoBehaviour {
         {
             skills.pescar = value;
         }
-        if (skill == GerenciadorDeHabilidades.SKILL_PIANO_KEY)
-        {
-            skills.piano = value;
-        }
         if (skill == GerenciadorDeHabilidades.SKILL_PLANTAR_KEY)
         {
             skills.plantar = value;
@@ -316,6 +312,10 @@ public class PersistenceManager : MonoBehaviour {
         if (skill == GerenciadorDeHabilidades.SKILL_REPARAR_KEY)
         {
             skills.reparar = value;
+        }
+        if (skill == GerenciadorDeHabilidades.SKILL_PIANO_KEY)
+        {
+            skills.piano = value;
         }
     }
 }
