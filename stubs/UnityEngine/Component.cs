@@ -86,7 +86,7 @@ namespace UnityEngine
         internal bool done;
         internal object waitingFor;
         internal int readyFrame;
-        internal float resumeAt;
+        internal double resumeAt;
         internal Coroutine child;
     }
 

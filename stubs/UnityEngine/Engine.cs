@@ -15,12 +15,14 @@ namespace UnityEngine
         public const float FrameTime = 0.02f;
         static readonly List<GameObject> objects = new List<GameObject>();
         static readonly List<Coroutine> coroutines = new List<Coroutine>();
-        static readonly List<(MonoBehaviour owner, string method, float at, float rate)> invokes = new List<(MonoBehaviour, string, float, float)>();
-        static readonly List<(Object obj, float at)> destroys = new List<(Object, float)>();
+        static readonly List<(MonoBehaviour owner, string method, double at, float rate)> invokes = new List<(MonoBehaviour, string, double, float)>();
+        static readonly List<(Object obj, double at)> destroys = new List<(Object, double)>();
         internal static readonly List<AsyncOperation> loads = new List<AsyncOperation>();
         static bool endPhase;
         internal static int frame;
-        internal static float time, unscaledTime, deltaTime, timeScale = 1f;
+        // Kept in double so that waits stay exact over long runs.
+        internal static double time, unscaledTime;
+        internal static float deltaTime, timeScale = 1f;
 
         /// True once the game called Application.Quit: RunFor stops there.
         public static bool QuitRequested { get; internal set; }
@@ -123,7 +125,7 @@ namespace UnityEngine
         }
 
         // --- destroy ---
-        internal static void ScheduleDestroy(Object obj, float at) => destroys.Add((obj, at));
+        internal static void ScheduleDestroy(Object obj, float delay) => destroys.Add((obj, time + delay));
         internal static void DestroyNow(Object obj)
         {
             if (obj is GameObject go)
@@ -211,7 +213,7 @@ namespace UnityEngine
             if (endPhase) return false;
             switch (co.waitingFor)
             {
-                case WaitForSeconds _: return time >= co.resumeAt - 1e-5f;
+                case WaitForSeconds _: return time >= co.resumeAt - 1e-6;
                 case AsyncOperation op: return op.isDone;
                 case CustomYieldInstruction c: return !c.keepWaiting;
             }
@@ -279,11 +281,11 @@ namespace UnityEngine
 
     public static class Time
     {
-        public static float time => Engine.time;
+        public static float time => (float)Engine.time;
         public static float deltaTime => Engine.deltaTime;
-        public static float unscaledTime => Engine.unscaledTime;
+        public static float unscaledTime => (float)Engine.unscaledTime;
         public static float unscaledDeltaTime => Engine.FrameTime;
-        public static float realtimeSinceStartup => Engine.unscaledTime;
+        public static float realtimeSinceStartup => (float)Engine.unscaledTime;
         public static float fixedDeltaTime { get; set; } = Engine.FrameTime;
         public static int frameCount => Engine.frame;
         public static float timeScale { get => Engine.timeScale; set => Engine.timeScale = value; }

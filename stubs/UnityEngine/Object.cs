@@ -36,7 +36,7 @@ namespace UnityEngine
         public static void Destroy(Object obj) => Destroy(obj, 0f);
         public static void Destroy(Object obj, float t)
         {
-            if (obj) Engine.ScheduleDestroy(obj, Time.time + t);
+            if (obj) Engine.ScheduleDestroy(obj, t);
         }
         public static void DestroyImmediate(Object obj) { if (obj) Engine.DestroyNow(obj); }
         public static void DontDestroyOnLoad(Object obj) { }
