@@ -80,6 +80,17 @@ public static class Cena
 
     static UnityEngine.Object Nomear(UnityEngine.Object o, string nome) { o.name = nome; return o; }
 
+    /// A prefab: active itself, under an inactive holder (an asset outside the scene), so that only its copies wake.
+    public static GameObject Prefab(string nome, params Type[] tipos)
+    {
+        var pasta = new GameObject("assets");
+        pasta.SetActive(false);
+        var p = new GameObject(nome);
+        p.transform.SetParent(pasta.transform);
+        foreach (var t in tipos) p.AddComponent(t);
+        return p;
+    }
+
     /// A player the Invector way: vGameController.instance with its currentPlayer (tag Player), the player's skills manager.
     public static GameObject Jogador(Action<GameObject> montar = null)
     {

@@ -29,17 +29,6 @@ public class D_MinigamesTests : TesteDeJogo
         return s;
     }
 
-    /// A prefab: an asset outside the scene (under an inactive holder) that Instantiate copies active.
-    static GameObject Prefab(string nome, params Type[] tipos)
-    {
-        var pasta = new GameObject("assets");
-        pasta.SetActive(false);
-        var p = new GameObject(nome);
-        p.transform.SetParent(pasta.transform);
-        foreach (var t in tipos) p.AddComponent(t);
-        return p;
-    }
-
     static GameObject[] Objetos(int n) => Enumerable.Range(0, n).Select(i => { var g = new GameObject("o" + i); g.SetActive(false); return g; }).ToArray();
     static T Privado<T>(object o, string campo) => (T)o.GetType().GetField(campo, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(o);
 
@@ -71,7 +60,7 @@ public class D_MinigamesTests : TesteDeJogo
     {
         Cena.Jogador(j => j.GetComponent<vThirdPersonMotor>().currentHealth = 50);
         new GameObject("stats").AddComponent<StatsManager>();
-        var pescador = Prefab("Pescador", typeof(Animator), typeof(FishingBehaviour));
+        var pescador = Cena.Prefab("Pescador", typeof(Animator), typeof(FishingBehaviour));
         var fb = pescador.GetComponent<FishingBehaviour>();
         fb.animator = pescador.GetComponent<Animator>();
         fb.ammountRaisedPerClick = 10;
@@ -322,7 +311,7 @@ public class D_MinigamesTests : TesteDeJogo
         var hud = Filho("HUD", "Hud", null, typeof(HUD)).GetComponent<HUD>();
         var placar = Filho("scoreboard", "Untagged", null, typeof(AudioSource), typeof(Score)).GetComponent<Score>();
         Filho("aro1", "Aro1", null); Filho("aro2", "Aro2", null);
-        var bola = Prefab("Ball", typeof(SphereCollider), typeof(AudioSource), typeof(PickUpBall));
+        var bola = Cena.Prefab("Ball", typeof(SphereCollider), typeof(AudioSource), typeof(PickUpBall));
         bola.tag = "ball";
         bola.GetComponent<PickUpBall>().hud = hud.gameObject;
         bola.GetComponent<PickUpBall>().Bola = bola;
@@ -405,7 +394,7 @@ public class D_MinigamesTests : TesteDeJogo
     /// The rings scene: two rings and the clock (min minutes, hour 0).
     static inputsArgolas Argolas(int min)
     {
-        var cenario = Prefab("cenarioArgolas", typeof(AudioSource), typeof(inputsArgolas), typeof(contadortempo));
+        var cenario = Cena.Prefab("cenarioArgolas", typeof(AudioSource), typeof(inputsArgolas), typeof(contadortempo));
         var argolas = cenario.GetComponent<inputsArgolas>();
         argolas.argolasTotal = 2;
         var relogio = cenario.GetComponent<contadortempo>();
@@ -458,7 +447,7 @@ public class D_MinigamesTests : TesteDeJogo
     /// A race scene (corrida_teste) with the kit's race manager and the player's racer.
     static Race_Manager Corrida<I>() where I : MonoBehaviour
     {
-        var corrida = Prefab("corrida_teste", typeof(AudioSource), typeof(Race_Manager), typeof(I));
+        var corrida = Cena.Prefab("corrida_teste", typeof(AudioSource), typeof(Race_Manager), typeof(I));
         var piloto = new GameObject("RGKCar_Player_1", typeof(Racer_Register));
         piloto.transform.SetParent(corrida.transform);
         corrida.GetComponent<Race_Manager>().Player1 = piloto;
@@ -495,7 +484,7 @@ public class D_MinigamesTests : TesteDeJogo
     {
         var r = Corrida<inputsCorrida2>();
         var c = r.GetComponent<inputsCorrida2>();
-        var carro = UnityEngine.Object.Instantiate(Prefab("carro_corrida_05"));
+        var carro = UnityEngine.Object.Instantiate(Cena.Prefab("carro_corrida_05"));
         ApertarE();
         Assert.True(c.canvasSaida.activeSelf && Time.timeScale == 0 && !Pausa.enabled);
         c.continuarCorrida();

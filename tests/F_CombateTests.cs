@@ -13,17 +13,6 @@ public class F_CombateTests : TesteDeJogo
 {
     static readonly Vector3 Frente = new Vector3(0, 0.5f, 1.5f);
 
-    /// A prefab: active itself, under an inactive holder, so that only its copies wake.
-    static GameObject Prefab(string nome, params Type[] tipos)
-    {
-        var caixa = new GameObject("Prefabs");
-        caixa.SetActive(false);
-        var p = new GameObject(nome);
-        p.transform.SetParent(caixa.transform);
-        foreach (var t in tipos) p.AddComponent(t);
-        return p;
-    }
-
     static Transform Filho(string nome, Transform pai, Vector3 pos = default)
     {
         var t = new GameObject(nome).transform;
@@ -95,7 +84,7 @@ public class F_CombateTests : TesteDeJogo
     public void F1_golpe_do_jogador_derruba_o_npc_e_quebrar_caixa_da_pontos_e_conquista()
     {
         PlayerPrefs.SetInt("score", 490);
-        var arma = Arma(a => a.caixaDestruida = Prefab("CaixaQuebrada"));
+        var arma = Arma(a => a.caixaDestruida = Cena.Prefab("CaixaQuebrada"));
         var npc = Npc<NPCBehaviour>("Mulher", Frente, campos: n => n.spawn = new NPCRespawn { vivo = true });
         var caixa = new GameObject("Caixa") { tag = "caixa" };
         caixa.AddComponent<BoxCollider>();
@@ -123,7 +112,7 @@ public class F_CombateTests : TesteDeJogo
 
     // ---------- F2 enemy melee ----------
 
-    static MeleeweaponInimigo Bastao() => Cena.Montar<MeleeweaponInimigo>(a => { a.damage = 10; a.efeitoPancada = Prefab("Pancada"); });
+    static MeleeweaponInimigo Bastao() => Cena.Montar<MeleeweaponInimigo>(a => { a.damage = 10; a.efeitoPancada = Cena.Prefab("Pancada"); });
 
     [Fact]
     public void F2_golpe_do_inimigo_fere_o_jogador_com_som_e_efeito()
@@ -167,14 +156,14 @@ public class F_CombateTests : TesteDeJogo
         var situacao = new GameObject("Situacao").transform;
         var npcs = Filho("NPCs", situacao);
         var objetos = Filho("Objetos", situacao);
-        var npc = Npc<NPCBehaviour>("Homem", Frente, npcs, n => n.deadPrefab = Prefab("Corpo", typeof(AudioSource)));
+        var npc = Npc<NPCBehaviour>("Homem", Frente, npcs, n => n.deadPrefab = Cena.Prefab("Corpo", typeof(AudioSource)));
         var lata = new GameObject("Lata") { tag = "propsLife" };
         lata.AddComponent<MeshRenderer>();
         lata.AddComponent<BoxCollider>();
         var vida = lata.AddComponent<lifeProps>();
         vida.energia = 1;
-        vida.destruido = Prefab("LataAmassada");
-        var faca = Cena.Montar<hitNPCs>(h => { h.hitTags = new[] { "Enemy" }; h.hitSounds = new[] { new AudioClip() }; h.sangue = Prefab("Sangue"); });
+        vida.destruido = Cena.Prefab("LataAmassada");
+        var faca = Cena.Montar<hitNPCs>(h => { h.hitTags = new[] { "Enemy" }; h.hitSounds = new[] { new AudioClip() }; h.sangue = Cena.Prefab("Sangue"); });
         Engine.RunFrames(1);
 
         faca.SendMessage("OnTriggerEnter", Col(npc));
@@ -196,7 +185,7 @@ public class F_CombateTests : TesteDeJogo
     {
         var john = John();
         var situacao = new GameObject("Situacao").transform;
-        var npc = Npc<NPCBehaviourCoringa>("Coringa", Frente, Filho("NPCs", situacao), n => n.deadPrefab = Prefab("Corpo", typeof(AudioSource)));
+        var npc = Npc<NPCBehaviourCoringa>("Coringa", Frente, Filho("NPCs", situacao), n => n.deadPrefab = Cena.Prefab("Corpo", typeof(AudioSource)));
         Filho("Objetos", situacao);
         var carro = Cena.Montar<carHitNpcs>(c => { c.hitTags = new[] { "Enemy" }; c.hitSounds = new[] { new AudioClip() }; });
         var vida = john.GetComponent<vThirdPersonController>();
@@ -219,7 +208,7 @@ public class F_CombateTests : TesteDeJogo
     [Fact]
     public void F3_caminhao_destroi_carros_e_atropela_props_caem_colisao_e_buzina_soam()
     {
-        var bumper = Cena.Montar<bumperCaminhao>(b => { b.carroDestruido = Prefab("CarroDestruido"); b.corpo = Prefab("Corpo"); });
+        var bumper = Cena.Montar<bumperCaminhao>(b => { b.carroDestruido = Cena.Prefab("CarroDestruido"); b.corpo = Cena.Prefab("Corpo"); });
         var carro = new GameObject("Carro") { tag = "Vehicle" };
         var zumbi = new GameObject("Zumbi") { tag = "zumbi" };
         var vaso = new GameObject("Vaso") { tag = "props" };
@@ -259,15 +248,15 @@ public class F_CombateTests : TesteDeJogo
         go.AddComponent<BoxCollider>();
         var vida = go.AddComponent<lifeProps>();
         vida.energia = energia;
-        vida.destruido = Prefab(tag + "Quebrado");
+        vida.destruido = Cena.Prefab(tag + "Quebrado");
         return vida;
     }
 
     [Fact]
     public void F3_regra_prop_com_vida_so_quebra_quando_a_vida_acaba_e_os_outros_quebram_de_uma_vez()
     {
-        var bumper = Cena.Montar<colisaoProps>(c => c.arvoreDestruida = Prefab("ArvoreCaida"));
-        var arma = Arma(a => a.arvoreDestruida = Prefab("ArvoreCortada"));
+        var bumper = Cena.Montar<colisaoProps>(c => c.arvoreDestruida = Cena.Prefab("ArvoreCaida"));
+        var arma = Arma(a => a.arvoreDestruida = Cena.Prefab("ArvoreCortada"));
         var arvore = Prop("arvore", 12);
         var arvoreNaArma = Prop("arvore", 2);
         var lata = Prop("propsLife", 10);
@@ -331,7 +320,7 @@ public class F_CombateTests : TesteDeJogo
         {
             dynamic d = n;
             d.setoresManager = cidade;
-            d.deathScenesPrefabMoving = new[] { Prefab("CenaMorte" + nome) };
+            d.deathScenesPrefabMoving = new[] { Cena.Prefab("CenaMorte" + nome) };
             d.energyProvided = 20f;
             if (n is NPCBehaviour b) { b.skillsProvided = new[] { "Skill.Climb" }; b.skillsPoints = new[] { 10f }; }
         }, eat);
@@ -433,8 +422,8 @@ public class F_CombateTests : TesteDeJogo
     {
         (SetoresManager, Setor, GameObject, PersistenceManager) Montar()
         {
-            var pessoa = Npc<NPCBehaviour>("Pessoa", Vector3.zero, Prefab("Prefabs").transform).gameObject;
-            var policial = Npc<NPCBehaviour>("Policial", Vector3.zero, Prefab("Prefabs").transform).gameObject;
+            var pessoa = Npc<NPCBehaviour>("Pessoa", Vector3.zero, Cena.Prefab("Prefabs").transform).gameObject;
+            var policial = Npc<NPCBehaviour>("Policial", Vector3.zero, Cena.Prefab("Prefabs").transform).gameObject;
             var (c, s) = Cidade("Cidade1", null, new[] { pessoa, pessoa }, new[] { policial });
             var j = John();
             vGameController.instance.gameObject.AddComponent<AttackManager>().setoresManagers = new[] { c };
@@ -469,8 +458,8 @@ public class F_CombateTests : TesteDeJogo
     [Fact]
     public void F5_regras_morto_fica_morto_na_vaga_ate_o_reset_e_mortes_sobem_a_situacao_que_o_setor_segue_na_entrada()
     {
-        var pessoa = Npc<NPCBehaviour>("Pessoa", Vector3.zero, Prefab("Prefabs").transform);
-        var policial = Npc<NPCBehaviour>("Policial", Vector3.zero, Prefab("Prefabs").transform);
+        var pessoa = Npc<NPCBehaviour>("Pessoa", Vector3.zero, Cena.Prefab("Prefabs").transform);
+        var policial = Npc<NPCBehaviour>("Policial", Vector3.zero, Cena.Prefab("Prefabs").transform);
         var (cidade, setor) = Cidade("Cidade1", null, new[] { pessoa.gameObject, pessoa.gameObject, pessoa.gameObject }, new[] { policial.gameObject });
         var john = John();
         var arma = Arma();
@@ -499,7 +488,7 @@ public class F_CombateTests : TesteDeJogo
     [Fact]
     public void F5_mudarSituacao_poe_as_cidades_na_situacao_e_o_setor_a_segue()
     {
-        var policial = Npc<NPCBehaviour>("Policial", Vector3.zero, Prefab("Prefabs").transform);
+        var policial = Npc<NPCBehaviour>("Policial", Vector3.zero, Cena.Prefab("Prefabs").transform);
         var (cidade, setor) = Cidade("Cidade1", null, new GameObject[0], new[] { policial.gameObject });
         var john = John();
         var mudar = Cena.Montar<mudarSituacao>(m => { m.situacao = 2; m.cidade1 = cidade; });
@@ -538,7 +527,7 @@ public class F_CombateTests : TesteDeJogo
         var t = Cena.Montar<trigger_setores_npcs>(s =>
         {
             s.posicoes = new[] { Filho("P0", null, new Vector3(1, 0, 0)).gameObject, Filho("P1", null, new Vector3(2, 0, 0)).gameObject };
-            s.vitimas = new[] { Prefab("Vitima0"), Prefab("Vitima1") };
+            s.vitimas = new[] { Cena.Prefab("Vitima0"), Cena.Prefab("Vitima1") };
         });
         Engine.RunFrames(1);
         t.SendMessage("OnTriggerEnter", Col(john.transform));
@@ -593,8 +582,8 @@ public class F_CombateTests : TesteDeJogo
         var e = Cena.Montar<entrouataque>(a =>
         {
             Ativar(a.cameraJohn, a.body, a.mixamo, a.hair);
-            a.morte = Prefab("Ataque");
-            a.nochao = Prefab("MulherNoChao");
+            a.morte = Cena.Prefab("Ataque");
+            a.nochao = Cena.Prefab("MulherNoChao");
         });
         Engine.RunFrames(1);
         e.SendMessage("OnTriggerEnter", Col(john.transform));
@@ -628,7 +617,7 @@ public class F_CombateTests : TesteDeJogo
     public void F6_vomito_nasce_na_boca_e_idle_sorteia_o_tipo_a_cada_intervalo()
     {
         var rosto = new GameObject("Rosto").transform;
-        var v = Cena.Montar<PlayerVomit>(p => { p.prefabVomito = Prefab("Vomito"); p.posicaoVomito.transform.SetParent(rosto); p.posicaoVomito.transform.position = new Vector3(0, 1.7f, 0.2f); });
+        var v = Cena.Montar<PlayerVomit>(p => { p.prefabVomito = Cena.Prefab("Vomito"); p.posicaoVomito.transform.SetParent(rosto); p.posicaoVomito.transform.position = new Vector3(0, 1.7f, 0.2f); });
         v.Vomitar();
         Assert.Equal(new Vector3(0, 1.7f, 0.2f), rosto.Find("Vomito(Clone)").position);
 
