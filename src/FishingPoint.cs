@@ -116,6 +116,7 @@ public class FishingPoint : MonoBehaviour
         vGameController.instance.currentPlayer.SetActive(true);
         Destroy(currentFisherman);
         vGameController.instance.currentPlayer.GetComponent<vThirdPersonMotor>().currentHealth = vGameController.instance.currentPlayer.GetComponent<vThirdPersonMotor>().currentHealth + energyToConsumeWhenFinished;
+        energyToConsumeWhenFinished = 0;
         controlePesca.SetActive(false);
 		iconePescaria.SetActive (true);
     }

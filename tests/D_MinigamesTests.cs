@@ -94,26 +94,30 @@ public class D_MinigamesTests : TesteDeJogo
     public void D1_pesca_E_lanca_puxa_no_tempo_pega_o_peixe_come_o_cerebro_e_E_devolve_a_energia_uma_vez()
     {
         var p = MontarPesca();
-        ApertarE();
-        Assert.False(John.activeSelf);
-        Assert.True(p.ui.lancarLinhaInstructions.activeSelf);
-        Assert.NotNull(GameObject.Find("Pescador(Clone)"));
+        // Two visits to the same lake: each gives John only the energy of that visit's brain.
+        foreach (var vida in new[] { 70f, 90f })
+        {
+            ApertarE();
+            Assert.False(John.activeSelf);
+            Assert.True(p.ui.lancarLinhaInstructions.activeSelf);
+            Assert.NotNull(GameObject.Find("Pescador(Clone)"));
 
-        LancarAteMorder(p);
-        Assert.True(Ate(() => { Clicar(); Engine.RunFrames(5); return p.ui.caught1.activeSelf; }, 1f));
-        Engine.RunFor(2.1f);
-        Assert.True(p.ui.catchUI.activeSelf);
-        Assert.Equal("Big Fish", p.ui.fishName.text);
-        Assert.True(StatsManager.Instance.GetAchievement(StatsManager.Achievement.ACH_BIG_FISH).m_bAchieved);
+            LancarAteMorder(p);
+            Assert.True(Ate(() => { Clicar(); Engine.RunFrames(5); return p.ui.caught1.activeSelf; }, 1f));
+            Engine.RunFor(2.1f);
+            Assert.True(p.ui.catchUI.activeSelf);
+            Assert.Equal("Big Fish", p.ui.fishName.text);
+            Assert.True(StatsManager.Instance.GetAchievement(StatsManager.Achievement.ACH_BIG_FISH).m_bAchieved);
 
-        p.ui.EatBrainAction();
-        Assert.Equal(20f, p.energyToConsumeWhenFinished);
-        ApertarE();
-        Engine.RunFor(4f);
-        Assert.True(John.activeSelf);
-        Assert.Equal(70f, John.GetComponent<vThirdPersonMotor>().currentHealth);
-        Assert.Null(GameObject.Find("Pescador(Clone)"));
-        Assert.True(p.detector.activeSelf && p.iconePescaria.activeSelf);
+            p.ui.EatBrainAction();
+            Assert.Equal(20f, p.energyToConsumeWhenFinished);
+            ApertarE();
+            Engine.RunFor(4f);
+            Assert.True(John.activeSelf);
+            Assert.Equal(vida, John.GetComponent<vThirdPersonMotor>().currentHealth);
+            Assert.Null(GameObject.Find("Pescador(Clone)"));
+            Assert.True(p.detector.activeSelf && p.iconePescaria.activeSelf);
+        }
         Assert.Empty(Engine.Errors);
     }
 
