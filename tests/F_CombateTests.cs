@@ -381,6 +381,9 @@ public class F_CombateTests : TesteDeJogo
     public void F4_botao_A_monta_o_cavalo_so_onde_se_pode_montar()
     {
         var z = Zumbi();
+        var corpo = z.gameObject.AddComponent<BoxCollider>();
+        var pausa = Cena.Montar<gerenciadorMapaMenu>(g => g.johnCamera.gameObject.AddComponent<UnityStandardAssets.CinematicEffects.DepthOfField>());
+        var carro = Cena.Montar<detectorCarro>();
         Engine.RunFrames(1);
         Engine.PressButton("A");
         Engine.RunFrames(1);
@@ -389,6 +392,20 @@ public class F_CombateTests : TesteDeJogo
         Engine.PressButton("A");
         Engine.RunFrames(1);
         Assert.True(z.GetComponent<InvectorCompatible>().Mounted);
+
+        // The rider: the car does not offer to drive, and Escape takes the pause menu's horse branch.
+        carro.SendMessage("OnTriggerEnter", corpo);
+        Assert.False(carro.interação.activeSelf);
+        Engine.Press(KeyCode.Escape);
+        Engine.RunFrames(1);
+        Assert.True(pausa.canvasPaused.activeSelf && pausa.controleJohn.enabled && pausa.carroCamera.enabled);
+
+        // Dismounted (the helper enabled again), the car offers it.
+        z.enabled = false;
+        z.enabled = true;
+        Assert.False(z.GetComponent<InvectorCompatible>().Mounted);
+        carro.SendMessage("OnTriggerEnter", corpo);
+        Assert.True(carro.interação.activeSelf);
     }
 
     [Fact]

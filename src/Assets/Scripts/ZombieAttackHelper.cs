@@ -64,12 +64,14 @@ public class ZombieAttackHelper : MonoBehaviour
         if (horseRider.Can_Mount)
         {
             GetComponent<InvectorCompatible>().Mounted = true;
+            PlayerPrefs.SetString("cavaloPause", "true");
         }
     }
 
     private void UnmountHorse()
     {
         GetComponent<InvectorCompatible>().Mounted = false;
+        PlayerPrefs.SetString("cavaloPause", "false");
     }
 
     /// <summary>
