@@ -198,10 +198,15 @@ public class F_CombateTests : TesteDeJogo
         carro.SendMessage("OnTriggerEnter", Col(john.transform));
         Assert.Equal(50f, vida.currentHealth);
 
+        Engine.RunFor(3.1f);
         carro.SendMessage("OnTriggerEnter", Col(npc));
         Engine.RunFrames(1);
         Assert.False(npc);
         Assert.True(situacao.Find("Objetos/Corpo(Clone)").GetComponent<AudioSource>().isPlaying);
+        // After an NPC, the car hurts John again once its cooldown is over.
+        Engine.RunFor(3.1f);
+        carro.SendMessage("OnTriggerEnter", Col(john.transform));
+        Assert.Equal(25f, vida.currentHealth);
         Assert.Empty(Engine.Errors);
     }
 

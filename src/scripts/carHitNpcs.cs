@@ -23,6 +23,7 @@ public class carHitNpcs : MonoBehaviour
 		{
 			currentVictim = col.transform;
 			hasHit = true;
+			Invoke("HitCooldown",3f);
 
 			Damage d = new Damage((int)damage, true, true, transform, 0, new Vector3(), string.Empty);
 			currentVictim.SendMessage("TakeDamage",d , SendMessageOptions.DontRequireReceiver);
@@ -30,7 +31,6 @@ public class carHitNpcs : MonoBehaviour
 
 			if( currentVictim.tag == "Player" )
 			{
-				Invoke("HitCooldown",3f);
 			}
 			else if( (bool)currentVictim.GetComponent<NPCBehaviour>() )
 			{
