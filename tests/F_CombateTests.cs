@@ -336,6 +336,8 @@ public class F_CombateTests : TesteDeJogo
         var cidade = Cena.Montar<SetoresManager>();
         var z = Zumbi(cidade);
         var npc = Vitima<NPCBehaviour>("Mulher", Frente, cidade, typeof(eatbrains));
+        // Another NPC down the street, out of reach: its bite script reads the same E.
+        var longe = Vitima<NPCBehaviour>("Homem", new Vector3(0, 0.5f, 10), cidade, typeof(eatbrains));
         var motor = z.GetComponent<vThirdPersonController>();
         motor.currentHealth = 50;
         motor.currentStamina = 10;
@@ -344,6 +346,8 @@ public class F_CombateTests : TesteDeJogo
         Engine.Press(KeyCode.E);
         Engine.RunFrames(1);
         Assert.False(npc);
+        Assert.True(longe);
+        Assert.Single(UnityEngine.Object.FindObjectsOfType<Transform>(), t => t.name == "CenaMorteMulher(Clone)");
         Assert.Equal(Frente, GameObject.Find("CenaMorteMulher(Clone)").transform.position);
         Assert.Equal(30f, z.GetComponent<HungerBehaviour>().currentHunger);
         Assert.Equal(10f, PersistenceManager.instance.GetSkill("Skill.Climb"));

@@ -20,6 +20,8 @@ public class AttackManager : MonoBehaviour {
         {
             target.GetComponent<NPCBehaviourCoringa>().Die();
         }
+        // Sai da cena já, para que outra mordida no mesmo quadro não o encontre de novo.
+        target.SetActive(false);
         Destroy(target);
     }
 }
