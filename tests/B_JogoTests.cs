@@ -247,6 +247,19 @@ public class B_JogoTests : TesteDeJogo
         Assert.True(popup.canvasAdquirida.activeSelf && popup.spianoGui.activeSelf);
         Assert.Equal(1, PlayerPrefs.GetInt(StatsManager.SKILLS_KEY));
         Assert.Equal(100f, PlayerPrefs.GetFloat(H.SKILL_PIANO_KEY));
+
+        // Two skills at once (as a bite gives them): one popup after the other, each with its own skill and points.
+        habilidades.DarPontos(new[] { H.SKILL_BICICLETA_KEY, H.SKILL_CAVALO_KEY }, new[] { 100f, 15f });
+        Engine.RunFor(8.1f);
+        Assert.True(popup.icyclingGui.activeSelf && !popup.ihorseGui.activeSelf);
+        Assert.Equal("Você ganhou 100 pontos", popup.pontosAdd.text);
+        Engine.RunFor(4f);
+        Assert.True(popup.canvasAdquirida.activeSelf && popup.scyclingGui.activeSelf);
+        Assert.Equal(2, PlayerPrefs.GetInt(StatsManager.SKILLS_KEY));
+        Engine.RunFor(3.5f);
+        Assert.True(popup.ihorseGui.activeSelf && !popup.icyclingGui.activeSelf);
+        Assert.Equal("Você ganhou 15 pontos", popup.pontosAdd.text);
+        Assert.Equal(15f, popup.barraGenerica.value);
         Assert.Empty(Engine.Errors);
     }
 

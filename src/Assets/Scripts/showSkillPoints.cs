@@ -23,14 +23,15 @@ public class showSkillPoints : MonoBehaviour {
 	}
 		
 	public void iniciarContabilizar(string habilidade, float pontos) {
-		skill = habilidade;
-		points = (int)pontos;
-		StartCoroutine (contabilizarPontos());
+		StartCoroutine (contabilizarPontos(habilidade, (int)pontos));
 	}
 
-	IEnumerator contabilizarPontos()
+	IEnumerator contabilizarPontos(string habilidade, int pontos)
 	{
 		yield return new WaitForSeconds (7);
+		while (canvasSkills.activeSelf) yield return null; // espera o popup que está sendo mostrado
+		skill = habilidade;
+		points = pontos;
 		canvasSkills.SetActive (true);
 		skillBackground.SetActive (true);
 		ligarLogo ();
