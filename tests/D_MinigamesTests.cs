@@ -314,8 +314,10 @@ public class D_MinigamesTests : TesteDeJogo
         var cam = Filho("camera", "MainCamera", jogador.transform, typeof(Camera), typeof(MouseLook), typeof(Shoot), typeof(Options));
         var hud = Filho("HUD", "Hud", null, typeof(HUD)).GetComponent<HUD>();
         var placar = Filho("scoreboard", "Untagged", null, typeof(AudioSource), typeof(Score)).GetComponent<Score>();
-        Filho("aro1", "Aro1", null); Filho("aro2", "Aro2", null);
-        var bola = Cena.Prefab("Ball", typeof(SphereCollider), typeof(AudioSource), typeof(PickUpBall));
+        var aro1 = Filho("aro1", "Aro1", null, typeof(BoxCollider)).GetComponent<Collider>();
+        Filho("aro2", "Aro2", null);
+        var zona = Filho("zona2pontos", "Untagged", null, typeof(BoxCollider), typeof(Limitation)).GetComponent<Limitation>();
+        var bola = Cena.Prefab("Ball", typeof(SphereCollider), typeof(AudioSource), typeof(Rigidbody), typeof(PickUpBall));
         bola.tag = "ball";
         bola.GetComponent<PickUpBall>().hud = hud.gameObject;
         bola.GetComponent<PickUpBall>().Bola = bola;
@@ -333,6 +335,23 @@ public class D_MinigamesTests : TesteDeJogo
         partida.HUD = hud.gameObject; partida.hudScript = hud; partida.jogoBasket = jogo; partida.playerBasket = jogador;
         partida.johnZumbi = John; partida.bola = entrada.bola; partida.triggerbasket = entrada; partida.onOff = onOff.gameObject;
         Cena.Preencher(partida, 0);
+        var maos = new GameObject("maos") { layer = 10 }.AddComponent<BoxCollider>();
+        // The player holds the mouse 0.5 s and releases it; the ball is thrown.
+        GameObject Arremessar()
+        {
+            Engine.HoldMouse();
+            Engine.RunFor(0.5f);
+            Engine.ReleaseMouse();
+            Engine.RunFrames(2);
+            return GameObject.Find("Ball(Clone)");
+        }
+        // Physics: the ball goes through hoop 1, then falls back to the player's hands.
+        void Cesta(GameObject b)
+        {
+            b.SendMessage("OnTriggerEnter", aro1);
+            b.SendMessage("OnTriggerEnter", maos);
+            Engine.Frame();
+        }
 
         ApertarE();
         Assert.True(entrada.introducaoBasket.activeSelf && !onOff.cavalos.activeSelf);
@@ -340,29 +359,33 @@ public class D_MinigamesTests : TesteDeJogo
         Assert.True(jogo.activeSelf && partida.canvasBasket.activeSelf && hud.GameStarted);
         Assert.False(John.activeSelf);
 
-        Engine.HoldMouse();
-        Engine.RunFor(0.5f);
-        Engine.ReleaseMouse();
-        Engine.RunFrames(2);
-        Assert.InRange(shoot.power, 0.45f, 0.55f);
-        Assert.True(shoot.medium2);
-        var arremesso = GameObject.Find("Ball(Clone)");
-        Assert.NotNull(arremesso);
+        var arremesso = Arremessar();
+        var velocidade = arremesso.GetComponent<Rigidbody>().velocity;
+        Assert.True(Vector3.Angle(cam.transform.forward, velocidade) < 1f);
+        Assert.InRange(velocidade.magnitude, 9f, 11f);
+        Assert.Equal(0f, shoot.power);
         Assert.False(shoot.inHand);
         Cena.Montar<boardBasketSound>().SendMessage("OnTriggerEnter", arremesso.GetComponent<Collider>());
         Assert.Single(arremesso.GetComponent<AudioSource>().oneShots);
-        arremesso.SendMessage("OnTriggerEnter", new GameObject("maos") { layer = 10 }.AddComponent<BoxCollider>());
-        Engine.Frame();
+        // From outside the 2-point zone a basket scores 3; then the ball comes back to the hands.
+        Cesta(arremesso);
         Assert.True(shoot.inHand && arremesso == null);
+        Assert.Equal(3, placar.score);
+        Assert.True(hud.tripleFeed && !hud.dobleFeed);
 
-        for (int i = 0; i < 15; i++) { placar.PlusScore(2); placar.PlusBalls(1); }
+        // Inside the zone, 2 each: 14 more baskets.
+        zona.SendMessage("OnTriggerStay", maos);
+        Cesta(Arremessar());
+        Assert.Equal(5, placar.score);
+        Assert.True(hud.dobleFeed);
+        for (int i = 0; i < 13; i++) Cesta(Arremessar());
         Engine.RunFor(1.1f);
-        Assert.Equal("Score: 30", hud.scoreUI.text);
+        Assert.Equal("Score: 31", hud.scoreUI.text);
         Assert.Equal((5, 5), (placar.x2, placar.x3));
         Assert.True(placar.make30.activeSelf && !placar.make50.activeSelf);
         Assert.Equal(1, PlayerPrefs.GetInt("missaoBasket30"));
         Assert.Equal("+ 20xp", placar.xpText.text);
-        Assert.Equal(30, PlayerPrefs.GetInt(StatsManager.BASKETBALL_KEY));
+        Assert.Equal(31, PlayerPrefs.GetInt(StatsManager.BASKETBALL_KEY));
 
         ApertarE();
         Assert.True(John.activeSelf && !jogo.activeSelf && entrada.bola.activeSelf && onOff.cavalos.activeSelf);

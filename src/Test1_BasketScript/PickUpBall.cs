@@ -39,5 +39,17 @@ public class PickUpBall : MonoBehaviour {
 				lanzaScript.inHand = true;
 			}
 		}
+		if (c.CompareTag ("Aro1") || c.CompareTag ("Aro2"))
+		{
+			Score scoreScript = FindObjectOfType<Score> ();
+			if (FindObjectOfType<Limitation> ().doble) {
+				scoreScript.PlusScore (2);
+				hudScript.FeedbackDoble ();
+			} else {
+				scoreScript.PlusScore (3);
+				hudScript.FeedbackTriple ();
+			}
+			scoreScript.PlusBalls (1);
+		}
 	}
 }

@@ -160,8 +160,10 @@ public class Shoot : MonoBehaviour
 
 			if (Input.GetMouseButtonUp (0)) {
 
-					Instantiate (ballGo, 
+					GameObject bolaLancada = Instantiate (ballGo, 
 						            Camera.main.transform.position + transform.forward * 2, transform.rotation);
+					bolaLancada.GetComponent<Rigidbody> ().velocity = transform.forward * power * 20f;
+					power = 0;
 					inHand = false;
 					StartCoroutine (pegarBola ());
 					soundCount = false;
