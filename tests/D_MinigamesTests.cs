@@ -281,7 +281,7 @@ public class D_MinigamesTests : TesteDeJogo
     [Fact]
     public void D5_lockpick_repoe_as_gazuas_abre_o_bau_e_a_derrota_devolve_o_jogo()
     {
-        Cena.Jogador(j => j.AddComponent<LHToolkit.Misc.LHInventory>());
+        Cena.Jogador(j => j.AddComponent<LHToolkit.Misc.LHInventory>().inventory.Add(new LHToolkit.Misc.LHInventory.Slot { name = "Lockpick" }));
         var l = Cena.Montar<LockPickHelper>(x => x.closedInstance.SetActive(true));
         l.ResetLockpicks();
         Assert.Equal(10, John.GetComponent<LHToolkit.Misc.LHInventory>().inventory[0].count);
@@ -386,6 +386,13 @@ public class D_MinigamesTests : TesteDeJogo
         Assert.Equal(1, PlayerPrefs.GetInt("missaoBasket30"));
         Assert.Equal("+ 20xp", placar.xpText.text);
         Assert.Equal(31, PlayerPrefs.GetInt(StatsManager.BASKETBALL_KEY));
+
+        // The options screen: a click on its "sensitivity down" button (GUI 580,222 16x16) lowers both mouse looks.
+        opcoes.inOpciones = true;
+        Engine.Frame();
+        Input.mousePosition = new Vector3(588, Screen.height - 230, 0);
+        Clicar();
+        Assert.Equal((14f, 14f), (jogador.GetComponent<MouseLook>().sensitivityX, cam.GetComponent<MouseLook>().sensitivityY));
 
         ApertarE();
         Assert.True(John.activeSelf && !jogo.activeSelf && entrada.bola.activeSelf && onOff.cavalos.activeSelf);

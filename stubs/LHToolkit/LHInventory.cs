@@ -8,7 +8,7 @@ namespace LHToolkit.Misc
     {
         [System.Serializable]
         public class Slot { public string name; public int count; }
-        public List<Slot> inventory = new List<Slot> { new Slot { name = "Lockpick" } };
+        public List<Slot> inventory = new List<Slot>();
     }
 }
 namespace LHToolkit { internal static class Namespace { } }

@@ -258,7 +258,8 @@ namespace UnityEngine
         public Font font { get; set; }
     }
     public enum ScaleMode { StretchToFill, ScaleAndCrop, ScaleToFit }
-    /// Immediate-mode GUI: draws nothing; labels are kept for the frame, buttons are not clicked.
+    /// Immediate-mode GUI: draws nothing; labels go to Engine.Logs; a button is pressed in the frame in which the mouse
+    /// goes down inside it.
     public static class GUI
     {
         public static GUISkin skin { get; set; } = new GUISkin();
@@ -268,10 +269,18 @@ namespace UnityEngine
         public static void Label(Rect r, string text, GUIStyle style) => Debug.Log("GUI: " + text);
         public static void Label(Rect r, Texture t) { }
         public static void Box(Rect r, string text) { }
-        public static bool Button(Rect r, string text) => false;
-        public static bool Button(Rect r, string text, GUIStyle style) => false;
-        public static bool Button(Rect r, Texture t) => false;
-        public static bool Button(Rect r, Texture t, GUIStyle style) => false;
+        public static bool Button(Rect r, string text) => Clicked(r);
+        public static bool Button(Rect r, string text, GUIStyle style) => Clicked(r);
+        public static bool Button(Rect r, Texture t) => Clicked(r);
+        public static bool Button(Rect r, Texture t, GUIStyle style) => Clicked(r);
+        /// The mouse went down this frame inside r (GUI coordinates: origin at the top left; Input.mousePosition's is at
+        /// the bottom left).
+        static bool Clicked(Rect r)
+        {
+            if (!Input.GetMouseButtonDown(0)) return false;
+            float x = Input.mousePosition.x, y = Screen.height - Input.mousePosition.y;
+            return x >= r.x && x < r.x + r.width && y >= r.y && y < r.y + r.height;
+        }
         public static void DrawTexture(Rect r, Texture t) { }
         public static void DrawTexture(Rect r, Texture t, ScaleMode m) { }
         public static void DrawTexture(Rect r, Texture t, ScaleMode m, bool alpha) { }

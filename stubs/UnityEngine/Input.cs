@@ -24,7 +24,7 @@ namespace UnityEngine
         internal static void Clear()
         {
             held.Clear(); down.Clear(); up.Clear(); pressNext.Clear(); holdNext.Clear(); releaseNext.Clear();
-            buttonsDown.Clear(); buttonsNext.Clear(); axes.Clear();
+            buttonsDown.Clear(); buttonsNext.Clear(); axes.Clear(); mousePosition = Vector3.zero;
         }
         internal static void Press(KeyCode k) => pressNext.Add(k);
         internal static void Hold(KeyCode k) => holdNext.Add(k);

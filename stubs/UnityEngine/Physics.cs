@@ -1,5 +1,5 @@
 // Stand-in for physics: colliders with a size, and Physics.Raycast tested against the active colliders on a layer mask.
-// Triggers and collisions are not simulated: the host sends OnTriggerEnter/OnCollisionEnter as physics would.
+// Triggers are not simulated: the host sends OnTriggerEnter/Stay/Exit as physics would.
 using System;
 using System.Linq;
 

@@ -64,7 +64,9 @@ namespace UnityEngine.SceneManagement
         internal static void Activate(string name) { active = new Scene(name); loadCount++; }
         public static void LoadScene(string name) => Activate(name);
         public static void LoadScene(string name, LoadSceneMode mode) => Activate(name);
-        public static void LoadScene(int index) => Activate("scene" + index);
+        public static void LoadScene(int index) => Activate(scenesInBuild[index]);
+        /// The scene names by build index, as the build settings list them; the host sets them.
+        public static string[] scenesInBuild { get; set; } = new string[0];
         public static AsyncOperation LoadSceneAsync(string name)
         {
             var op = new AsyncOperation(name);
