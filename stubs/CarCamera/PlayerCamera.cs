@@ -3,6 +3,5 @@ using UnityEngine;
 
 public class PlayerCamera : MonoBehaviour
 {
-    public int starts { get; private set; }
-    public void Start() { starts++; }
+    public void Start() { }
 }

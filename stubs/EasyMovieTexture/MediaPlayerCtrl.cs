@@ -6,11 +6,9 @@ public class MediaPlayerCtrl : MonoBehaviour
 {
     public delegate void VideoEnd();
     public VideoEnd OnEnd;
-    public string m_strFileName;
     public bool isPlaying { get; private set; }
     public void Play() => isPlaying = true;
     public void Stop() => isPlaying = false;
-    public void Pause() => isPlaying = false;
     /// The host's call: the video reached its end.
     public void EndVideo() { isPlaying = false; OnEnd?.Invoke(); }
 }

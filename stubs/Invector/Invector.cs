@@ -6,16 +6,9 @@ using UnityEngine;
 public class Damage
 {
     public int value;
-    public bool ignoreDefense, activeRagdoll;
-    public Transform sender;
-    public int reaction_id;
-    public Vector3 hitPosition;
-    public string attackName;
-    public Damage(int value) { this.value = value; }
     public Damage(int value, bool ignoreDefense, bool activeRagdoll, Transform sender, int reactionId, Vector3 hitPosition, string attackName)
     {
-        this.value = value; this.ignoreDefense = ignoreDefense; this.activeRagdoll = activeRagdoll;
-        this.sender = sender; reaction_id = reactionId; this.hitPosition = hitPosition; this.attackName = attackName;
+        this.value = value;
     }
 }
 
@@ -30,11 +23,9 @@ namespace Invector
     /// Health and stamina; the TakeDamage message lowers the health.
     public class vThirdPersonMotor : Invector.CharacterController.vThirdPersonInput
     {
-        public float maxHealth = 100f;
         public float currentHealth = 100f;
         public float maxStamina = 200f;
         public float currentStamina = 200f;
-        public bool isDead => currentHealth <= 0;
         /// How many times the skills were checked again (the game's own addition to the motor).
         public int movementSkillChecks { get; private set; }
         public void TakeDamage(Damage damage)

@@ -7,7 +7,6 @@ namespace Lean.Localization
 {
     public class LeanTranslation
     {
-        public string Name;
         public string Text;
     }
 
@@ -22,7 +21,7 @@ namespace Lean.Localization
 
         /// The phrase in the current language, or null when there is none, as Lean gives it.
         public static LeanTranslation GetTranslation(string name) =>
-            name != null && phrases.TryGetValue((CurrentLanguage, name), out var text) ? new LeanTranslation { Name = name, Text = text } : null;
+            name != null && phrases.TryGetValue((CurrentLanguage, name), out var text) ? new LeanTranslation { Text = text } : null;
     }
 }
 namespace Lean { internal static class Namespace { } }

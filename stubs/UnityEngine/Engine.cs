@@ -1,5 +1,5 @@
 // The host's side of the Unity stand-in: the object registry, the frame loop (Start, FixedUpdate, Update,
-// Invoke, coroutines, LateUpdate, OnGUI, end of frame, Destroy), and the few calls a host makes:
+// Invoke, coroutines, LateUpdate, OnGUI, Destroy), and the few calls a host makes:
 // Reset, Frame/RunFrames/RunFor, and the keys, buttons and mouse it presses or holds for the next frame.
 using System;
 using System.Collections;
@@ -18,10 +18,9 @@ namespace UnityEngine
         static readonly List<(MonoBehaviour owner, string method, double at, float rate)> invokes = new List<(MonoBehaviour, string, double, float)>();
         static readonly List<(Object obj, double at)> destroys = new List<(Object, double)>();
         internal static readonly List<AsyncOperation> loads = new List<AsyncOperation>();
-        static bool endPhase;
         internal static int frame;
         // Kept in double so that waits stay exact over long runs.
-        internal static double time, unscaledTime;
+        internal static double time;
         internal static float deltaTime, timeScale = 1f;
 
         /// True once the game called Application.Quit: RunFor stops there.
@@ -30,8 +29,6 @@ namespace UnityEngine
         public static List<string> Errors { get; } = new List<string>();
         /// Every Debug.Log line.
         public static List<string> Logs { get; } = new List<string>();
-        /// Print the log lines as they come.
-        public static bool Echo { get; set; }
         /// Other stand-ins clear their static state here.
         public static event Action OnReset;
 
@@ -40,7 +37,7 @@ namespace UnityEngine
         {
             foreach (var go in objects.ToArray()) MarkDestroyed(go);
             objects.Clear(); coroutines.Clear(); invokes.Clear(); destroys.Clear(); loads.Clear();
-            frame = 0; time = unscaledTime = deltaTime = 0; timeScale = 1;
+            frame = 0; time = deltaTime = 0; timeScale = 1;
             QuitRequested = false; Errors.Clear(); Logs.Clear();
             Input.Clear();
             SceneManagement.SceneManager.active = new SceneManagement.Scene("");
@@ -52,8 +49,6 @@ namespace UnityEngine
         public static void RunFor(float seconds) => RunFrames((int)Math.Ceiling(seconds / FrameTime - 1e-4));
 
         public static void Press(KeyCode key) => Input.Press(key);
-        public static void Hold(KeyCode key) => Input.Hold(key);
-        public static void Release(KeyCode key) => Input.Release(key);
         public static void PressButton(string button) => Input.PressButton(button);
         public static void Click(int button = 0) => Input.Press(KeyCode.Mouse0 + button);
         public static void HoldMouse(int button = 0) => Input.Hold(KeyCode.Mouse0 + button);
@@ -62,7 +57,7 @@ namespace UnityEngine
         public static void Frame()
         {
             frame++;
-            deltaTime = FrameTime * timeScale; time += deltaTime; unscaledTime += FrameTime;
+            deltaTime = FrameTime * timeScale; time += deltaTime;
             Input.BeginFrame();
             foreach (var b in Behaviours().Where(b => !b.started).ToList())
                 if (b.isActiveAndEnabled && !b.started) { b.started = true; Messages.Call(b, "Start", null); }
@@ -73,9 +68,6 @@ namespace UnityEngine
             foreach (var op in loads.ToArray()) op.Step();
             Broadcast("LateUpdate");
             Broadcast("OnGUI");
-            endPhase = true;
-            RunCoroutines();
-            endPhase = false;
             foreach (var d in destroys.ToArray())
                 if (d.at <= time) { destroys.Remove(d); if (d.obj) DestroyNow(d.obj); }
             Input.EndFrame();
@@ -161,7 +153,6 @@ namespace UnityEngine
         // --- Invoke ---
         internal static void AddInvoke(MonoBehaviour owner, string method, float delay, float rate) => invokes.Add((owner, method, time + delay, rate));
         internal static void CancelInvokes(MonoBehaviour owner, string method) => invokes.RemoveAll(i => i.owner == (object)owner && (method == null || i.method == method));
-        internal static bool IsInvoking(MonoBehaviour owner, string method) => invokes.Any(i => i.owner == (object)owner && (method == null || i.method == method));
         static void RunInvokes()
         {
             foreach (var inv in invokes.ToArray())
@@ -200,22 +191,18 @@ namespace UnityEngine
             switch (y)
             {
                 case WaitForSeconds w: co.waitingFor = w; co.resumeAt = time + w.seconds; break;
-                case WaitForEndOfFrame e: co.waitingFor = e; co.readyFrame = endPhase ? frame + 1 : frame; break;
                 case Coroutine c: co.child = c; break;
-                case IEnumerator e when !(e is CustomYieldInstruction): co.child = StartCoroutine(co.owner, e, null); break;
+                case IEnumerator e: co.child = StartCoroutine(co.owner, e, null); break;
                 case null: break;
                 default: co.waitingFor = y; break;
             }
         }
         static bool Ready(Coroutine co)
         {
-            if (co.waitingFor is WaitForEndOfFrame) return endPhase && frame >= co.readyFrame;
-            if (endPhase) return false;
             switch (co.waitingFor)
             {
                 case WaitForSeconds _: return time >= co.resumeAt - 1e-6;
                 case AsyncOperation op: return op.isDone;
-                case CustomYieldInstruction c: return !c.keepWaiting;
             }
             if (co.child != null) return co.child.done && frame >= co.readyFrame;
             return frame >= co.readyFrame;
@@ -265,29 +252,20 @@ namespace UnityEngine
         public static void Log(object message)
         {
             Engine.Logs.Add(message?.ToString());
-            if (Engine.Echo) Console.WriteLine(message);
         }
         public static void LogWarning(object message) => Log(message);
         public static void LogError(object message)
         {
             Engine.Errors.Add(message?.ToString());
-            if (Engine.Echo) Console.Error.WriteLine(message);
         }
         public static void LogException(Exception e) => LogError(e.ToString());
-        public static void DrawRay(Vector3 start, Vector3 dir) { }
         public static void DrawRay(Vector3 start, Vector3 dir, Color color) { }
-        public static void DrawLine(Vector3 start, Vector3 end) { }
     }
 
     public static class Time
     {
         public static float time => (float)Engine.time;
         public static float deltaTime => Engine.deltaTime;
-        public static float unscaledTime => (float)Engine.unscaledTime;
-        public static float unscaledDeltaTime => Engine.FrameTime;
-        public static float realtimeSinceStartup => (float)Engine.unscaledTime;
-        public static float fixedDeltaTime { get; set; } = Engine.FrameTime;
-        public static int frameCount => Engine.frame;
         public static float timeScale { get => Engine.timeScale; set => Engine.timeScale = value; }
     }
 }

@@ -19,19 +19,16 @@ namespace UnityEngine
         static readonly HashSet<KeyCode> held = new HashSet<KeyCode>(), down = new HashSet<KeyCode>(), up = new HashSet<KeyCode>();
         static readonly HashSet<KeyCode> pressNext = new HashSet<KeyCode>(), holdNext = new HashSet<KeyCode>(), releaseNext = new HashSet<KeyCode>();
         static readonly HashSet<string> buttonsDown = new HashSet<string>(), buttonsNext = new HashSet<string>();
-        static readonly Dictionary<string, float> axes = new Dictionary<string, float>();
 
         internal static void Clear()
         {
             held.Clear(); down.Clear(); up.Clear(); pressNext.Clear(); holdNext.Clear(); releaseNext.Clear();
-            buttonsDown.Clear(); buttonsNext.Clear(); axes.Clear(); mousePosition = Vector3.zero;
+            buttonsDown.Clear(); buttonsNext.Clear(); mousePosition = Vector3.zero;
         }
         internal static void Press(KeyCode k) => pressNext.Add(k);
         internal static void Hold(KeyCode k) => holdNext.Add(k);
         internal static void Release(KeyCode k) => releaseNext.Add(k);
         internal static void PressButton(string b) => buttonsNext.Add(b);
-        /// The host sets an axis (such as "Horizontal") to a value until it sets it again.
-        public static void SetAxis(string axis, float value) => axes[axis] = value;
 
         internal static void BeginFrame()
         {
@@ -67,16 +64,11 @@ namespace UnityEngine
         public static bool GetKeyUp(KeyCode k) => up.Contains(k);
         public static bool GetKey(string name) => GetKey(Parse(name));
         public static bool GetKeyDown(string name) => GetKeyDown(Parse(name));
-        public static bool GetKeyUp(string name) => GetKeyUp(Parse(name));
         public static bool GetMouseButton(int b) => GetKey(KeyCode.Mouse0 + b);
         public static bool GetMouseButtonDown(int b) => GetKeyDown(KeyCode.Mouse0 + b);
         public static bool GetMouseButtonUp(int b) => GetKeyUp(KeyCode.Mouse0 + b);
         public static bool GetButtonDown(string button) => buttonsDown.Contains(button);
-        public static bool GetButton(string button) => buttonsDown.Contains(button);
-        public static float GetAxis(string axis) => axes.TryGetValue(axis, out var v) ? v : 0f;
-        public static float GetAxisRaw(string axis) => GetAxis(axis);
         public static bool anyKeyDown => down.Count > 0 || buttonsDown.Count > 0;
-        public static bool anyKey => held.Count > 0;
         public static Vector3 mousePosition { get; set; }
     }
 }

@@ -11,7 +11,6 @@ namespace UnityEngine
         public float progress { get; private set; }
         public bool isDone { get; private set; }
         public bool allowSceneActivation { get; set; } = true;
-        public int priority { get; set; }
 
         /// Loads a little each frame; stops at 0.9 until the scene may activate, as Unity does.
         internal void Step()
@@ -27,20 +26,13 @@ namespace UnityEngine
         }
     }
 
-    public enum RuntimePlatform { WindowsPlayer, LinuxPlayer, Android, IPhonePlayer }
 
     public static class Application
     {
-        public static string loadedLevelName => SceneManagement.SceneManager.GetActiveScene().name;
         public static void LoadLevel(string name) => SceneManagement.SceneManager.LoadScene(name);
         public static void LoadLevel(int index) => SceneManagement.SceneManager.LoadScene(index);
         public static AsyncOperation LoadLevelAsync(string name) => SceneManagement.SceneManager.LoadSceneAsync(name);
         public static void Quit() => Engine.QuitRequested = true;
-        public static bool isPlaying => true;
-        public static RuntimePlatform platform => RuntimePlatform.LinuxPlayer;
-        public static int targetFrameRate { get; set; } = -1;
-        public static string persistentDataPath => System.IO.Path.GetTempPath();
-        public static void OpenURL(string url) { }
     }
 }
 
@@ -50,10 +42,8 @@ namespace UnityEngine.SceneManagement
     {
         public Scene(string name) { this.name = name; }
         public string name { get; }
-        public int buildIndex => -1;
     }
 
-    public enum LoadSceneMode { Single, Additive }
 
     public static class SceneManager
     {
@@ -63,7 +53,6 @@ namespace UnityEngine.SceneManagement
         public static Scene GetActiveScene() => active;
         internal static void Activate(string name) { active = new Scene(name); loadCount++; }
         public static void LoadScene(string name) => Activate(name);
-        public static void LoadScene(string name, LoadSceneMode mode) => Activate(name);
         public static void LoadScene(int index) => Activate(scenesInBuild[index]);
         /// The scene names by build index, as the build settings list them; the host sets them.
         public static string[] scenesInBuild { get; set; } = new string[0];

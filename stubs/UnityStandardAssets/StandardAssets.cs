@@ -2,7 +2,7 @@
 // CrossPlatformInput, ImageEffects.BlurOptimized, CinematicEffects.DepthOfField and StylisticFog. They keep their settings.
 using UnityEngine;
 
-public class CharacterMotor : MonoBehaviour { public bool canControl = true; }
+public class CharacterMotor : MonoBehaviour { }
 
 public class MouseLook : MonoBehaviour
 {

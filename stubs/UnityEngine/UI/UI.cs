@@ -12,16 +12,12 @@ namespace UnityEngine.Events
     {
         readonly List<UnityAction> listeners = new List<UnityAction>();
         public void AddListener(UnityAction call) => listeners.Add(call);
-        public void RemoveListener(UnityAction call) => listeners.Remove(call);
-        public void RemoveAllListeners() => listeners.Clear();
         public void Invoke() { foreach (var l in listeners.ToArray()) l(); }
     }
 
     public class UnityEvent<T0>
     {
         readonly List<UnityAction<T0>> listeners = new List<UnityAction<T0>>();
-        public void AddListener(UnityAction<T0> call) => listeners.Add(call);
-        public void RemoveListener(UnityAction<T0> call) => listeners.Remove(call);
         public void Invoke(T0 arg) { foreach (var l in listeners.ToArray()) l(arg); }
     }
 }
@@ -33,35 +29,22 @@ namespace UnityEngine.UI
     public class Graphic : UIBehaviour
     {
         public Color color { get; set; } = Color.white;
-        public Material material { get; set; }
-        public bool raycastTarget { get; set; } = true;
-        public void CrossFadeAlpha(float alpha, float duration, bool ignoreTimeScale) => color = new Color(color.r, color.g, color.b, alpha);
     }
     public class MaskableGraphic : Graphic { }
 
     public class Text : MaskableGraphic
     {
         public string text { get; set; } = "";
-        public int fontSize { get; set; } = 14;
-        public Font font { get; set; }
     }
 
-    public enum FillMethod { Horizontal, Vertical, Radial90, Radial180, Radial360 }
     public class Image : MaskableGraphic
     {
         public Sprite sprite { get; set; }
         public float fillAmount { get; set; } = 1f;
-        public FillMethod fillMethod { get; set; }
     }
-    public class RawImage : MaskableGraphic { public Texture texture { get; set; } }
 
-    public class Selectable : UIBehaviour { public bool interactable { get; set; } = true; }
+    public class Selectable : UIBehaviour { }
 
-    public class Button : Selectable
-    {
-        public class ButtonClickedEvent : UnityEvent { }
-        public ButtonClickedEvent onClick { get; set; } = new ButtonClickedEvent();
-    }
 
     public class Slider : Selectable
     {
@@ -98,7 +81,6 @@ namespace UnityEngine.UI
     {
         public class OptionData
         {
-            public OptionData() { }
             public OptionData(string text) { this.text = text; }
             public string text { get; set; }
         }
@@ -120,12 +102,8 @@ namespace UnityEngine.UI
         }
         public void AddOptions(List<OptionData> list) => options.AddRange(list);
         public void AddOptions(List<string> list) { foreach (var s in list) options.Add(new OptionData(s)); }
-        public void ClearOptions() { options.Clear(); current = 0; }
-        public void RefreshShownValue() { }
     }
 
-    public class Canvas : Behaviour { }
-    public class CanvasGroup : Behaviour { public float alpha { get; set; } = 1f; public bool interactable { get; set; } = true; }
 }
 
 namespace UnityEngine.AI
@@ -134,14 +112,5 @@ namespace UnityEngine.AI
     public class NavMeshAgent : Behaviour
     {
         public float speed { get; set; } = 3.5f;
-        public Vector3 destination { get; set; }
-        public bool isStopped { get; set; }
-        public float remainingDistance => Vector3.Distance(transform.position, destination);
-        public float stoppingDistance { get; set; }
-        public Vector3 velocity { get; set; }
-        public bool SetDestination(Vector3 target) { destination = target; return true; }
-        public void Warp(Vector3 p) => transform.position = p;
-        public void Stop() => isStopped = true;
-        public void Resume() => isStopped = false;
     }
 }
