@@ -1,6 +1,6 @@
 // The start: does the host's part for the game's main menu (scene "menu"). It builds the menu's objects as the scene
-// holds them, runs frames through the logo sequence, presses a key (the slots open), clicks "new game" and confirms,
-// and prints what happened, ending with the active scene.
+// holds them, runs frames through the logo sequence, presses a key (the slots open), calls menu.newGame() and newGameConfirmar()
+// as the scene's buttons would, and prints what happened, ending with the active scene.
 using System;
 using Lean.Localization;
 using UnityEngine;

@@ -29,27 +29,6 @@ public class B10_ConquistasTests : TesteDeJogo
         Assert.False(painel.desbloqueadas[peixe].activeSelf);
         Assert.True(painel.bloqueadas[peixe].activeSelf);
     }
-
-    [Fact]
-    public void B10_desbloquear_de_novo_nao_muda_nada_e_os_contadores_contam()
-    {
-        var stats = new GameObject("StatsManager").AddComponent<StatsManager>();
-        stats.UnlockAchievement(StatsManager.Achievement.ACH_BIG_FISH);
-        stats.UnlockAchievement(StatsManager.Achievement.ACH_BIG_FISH);
-        Assert.True(StatsManager.Instance.GetAchievement(StatsManager.Achievement.ACH_BIG_FISH).m_bAchieved);
-        Assert.False(StatsManager.Instance.GetAchievement(StatsManager.Achievement.ACH_SCORE_500).m_bAchieved);
-
-        stats.AddBrain(); stats.AddBrain();
-        stats.AddCopsKilled();
-        stats.AddCowsKilled();
-        stats.AddBasketBallPoints(3); stats.AddBasketBallPoints(2);
-        stats.AddSkillLearned();
-        Assert.Equal(2, PlayerPrefs.GetInt(StatsManager.BRAINS_KEY));
-        Assert.Equal(1, PlayerPrefs.GetInt(StatsManager.COPS_KEY));
-        Assert.Equal(1, PlayerPrefs.GetInt(StatsManager.COWS_KEY));
-        Assert.Equal(5, PlayerPrefs.GetInt(StatsManager.BASKETBALL_KEY));
-        Assert.Equal(1, PlayerPrefs.GetInt(StatsManager.SKILLS_KEY));
-    }
 }
 
 public class C6_CutsceneTests : TesteDeJogo

@@ -126,7 +126,10 @@ public class B_JogoTests : TesteDeJogo
     {
         PlayerPrefs.SetInt("moedas", 30);
         PlayerPrefs.SetString("martelo", "true");
+        PlayerPrefs.SetString("pa", "true");
         PlayerPrefs.SetFloat(H.SKILL_CARRO_KEY, 50);
+        PlayerPrefs.SetFloat(H.SKILL_PIANO_KEY, 100);
+        PlayerPrefs.SetFloat(H.SKILL_BICICLETA_KEY, 30);
         PlayerPrefs.SetInt("SetoresManagers.Centro.Mortes", 4);
         PlayerPrefs.SetInt("SetoresManagers.Centro.Situacao", 2);
         PlayerPrefs.SetInt("currentMission", 4);
@@ -134,42 +137,24 @@ public class B_JogoTests : TesteDeJogo
         Engine.RunFor(0.2f);
         Assert.Equal(30, pm.inventory.moedas);
         Assert.True(pm.inventory.martelo);
-        Assert.False(pm.inventory.pa);
+        Assert.True(pm.inventory.pa);
         Assert.Equal(50f, pm.skills.carro);
+        Assert.Equal(100f, pm.GetSkill(H.SKILL_PIANO_KEY));
+        Assert.Equal(30f, pm.GetSkill(H.SKILL_BICICLETA_KEY));
         Assert.Equal((4, 2), (setores[0].numeroDeMortesAtual, setores[0].Situacao));
         Assert.Equal(1, setores[1].Situacao);
         Assert.Equal(4, pm.currentMission);
         Assert.Equal(new Vector3(5, 0, 7), john.transform.position);
 
         pm.inventory.moedas = 45;
+        pm.inventory.madeiras = 8;
+        pm.inventory.pa = false;
         Cena.Montar<salvamentoAutomatico>();
         Engine.RunFrames(1);
         Assert.Equal(45, PlayerPrefs.GetInt("moedas"));
+        Assert.Equal(8, PlayerPrefs.GetInt("madeiras"));
+        Assert.Equal("false", PlayerPrefs.GetString("pa"));
         Assert.Empty(Engine.Errors);
-    }
-
-    [Fact]
-    public void B3_jogo_salvo_volta_inventario_ferramentas_habilidades_setores_e_missao_depois_de_mudados()
-    {
-        var pm = MontarJogo();
-        Engine.RunFrames(1);
-        pm.inventory.madeiras = 8; pm.inventory.pa = true;
-        pm.SetSkill(H.SKILL_PIANO_KEY, 100); pm.SetSkill(H.SKILL_BICICLETA_KEY, 30);
-        for (int i = 0; i < 6; i++) setores[1].RegistrarMorte();
-        pm.currentMission = 5;
-        pm.Save();
-
-        pm.inventory.madeiras = 0; pm.inventory.pa = false;
-        pm.SetSkill(H.SKILL_PIANO_KEY, 0); pm.SetSkill(H.SKILL_BICICLETA_KEY, 0);
-        setores[1].numeroDeMortesAtual = 0; setores[1].Situacao = 1;
-        pm.currentMission = 1;
-        pm.Load();
-        Assert.Equal(8, pm.inventory.madeiras);
-        Assert.True(pm.inventory.pa);
-        Assert.Equal(100f, pm.GetSkill(H.SKILL_PIANO_KEY));
-        Assert.Equal(30f, pm.GetSkill(H.SKILL_BICICLETA_KEY));
-        Assert.Equal((6, 3), (setores[1].numeroDeMortesAtual, setores[1].Situacao));
-        Assert.Equal(5, pm.currentMission);
     }
 
     [Fact]

@@ -329,7 +329,7 @@ public class D_MinigamesTests : TesteDeJogo
         placar.hud = hud.gameObject; placar.hudscript = hud;
         foreach (var c in new MonoBehaviour[] { hud, placar, shoot, opcoes }) Cena.Preencher(c, 0);
         shoot.hands.AddComponent<Animation>();
-        var onOff = Cena.Montar<ligarDesligarJohn>();
+        var onOff = Cena.Montar<ligarDesligarJohn>(l => { l.cavalos.SetActive(true); l.carros.SetActive(true); l.bicicletas.SetActive(true); });
         var entrada = Montar<entrarBasket>(e => { e.basketGame = jogo; e.onOff = onOff.gameObject; }, e => e.bola.AddComponent<Rigidbody>());
         var partida = jogo.AddComponent<jogarbasket>();
         partida.HUD = hud.gameObject; partida.hudScript = hud; partida.jogoBasket = jogo; partida.playerBasket = jogador;
@@ -354,7 +354,8 @@ public class D_MinigamesTests : TesteDeJogo
         }
 
         ApertarE();
-        Assert.True(entrada.introducaoBasket.activeSelf && !onOff.cavalos.activeSelf);
+        Assert.True(entrada.introducaoBasket.activeSelf);
+        Assert.False(onOff.cavalos.activeSelf || onOff.carros.activeSelf || onOff.bicicletas.activeSelf);
         Engine.RunFor(1.6f);
         Assert.True(jogo.activeSelf && partida.canvasBasket.activeSelf && hud.GameStarted);
         Assert.False(John.activeSelf);
@@ -395,7 +396,8 @@ public class D_MinigamesTests : TesteDeJogo
         Assert.Equal((14f, 14f), (jogador.GetComponent<MouseLook>().sensitivityX, cam.GetComponent<MouseLook>().sensitivityY));
 
         ApertarE();
-        Assert.True(John.activeSelf && !jogo.activeSelf && entrada.bola.activeSelf && onOff.cavalos.activeSelf);
+        Assert.True(John.activeSelf && !jogo.activeSelf && entrada.bola.activeSelf);
+        Assert.True(onOff.cavalos.activeSelf && onOff.carros.activeSelf && onOff.bicicletas.activeSelf);
         Assert.False(entrada.bola.GetComponent<Rigidbody>().isKinematic);
         Engine.RunFor(0.3f);
         Assert.True(entrada.bola.GetComponent<Rigidbody>().isKinematic);

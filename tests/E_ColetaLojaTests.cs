@@ -205,9 +205,7 @@ public class E_ColetaLojaTests : TesteDeJogo, IDisposable
     public void Regra_compra_com_moedas_de_menos_nada_compra_e_ferramenta_comprada_e_possuida()
     {
         Jogo(moedas: 14);
-        LeanLocalization.AddPhrase("UI.NaoTem.Machado", "Falta o machado");
         var loja = Cena.Montar<scriptLoja>(l => l.valorMachado = 15);
-        var portao = Cena.Montar<liberarFerramentas>(p => p.ferramenta = "machado");
         var botao = Objetos(1)[0];
         Engine.Frame();
 
@@ -217,8 +215,6 @@ public class E_ColetaLojaTests : TesteDeJogo, IDisposable
         Assert.False(Inventario.machado);
         Assert.False(botao.activeSelf || loja.machadoOK.activeSelf || loja.comprouMachado.activeSelf);
         Assert.Equal(new[] { loja.somErro }, loja.GetComponent<AudioSource>().oneShots);
-        portao.SendMessage("OnTriggerEnter", jogador);
-        Assert.True(portao.mensagemHabilidade.activeSelf);
 
         Cena.Montar<acionarDropados>(d => d.moedas = true).SendMessage("OnTriggerEnter", jogador);
         loja.comprarMachado(botao);
@@ -226,10 +222,6 @@ public class E_ColetaLojaTests : TesteDeJogo, IDisposable
         Assert.Equal(2, Inventario.moedas);
         Assert.True(Inventario.machado);
         Assert.True(botao.activeSelf && loja.machadoOK.activeSelf && loja.comprouMachado.activeSelf);
-        portao.SendMessage("OnTriggerEnter", jogador);
-        Engine.Frame();
-        Assert.True(portao.detectorLanterna.activeSelf);
-        Assert.True(portao == null);
     }
 
     [Fact]

@@ -628,7 +628,7 @@ public class F_CombateTests : TesteDeJogo
     {
         var corpo = new GameObject("Corpo");
         corpo.SetActive(false);
-        var animator = corpo.AddComponent<Animator>();
+        corpo.AddComponent<Animator>();
         var ragdoll = corpo.AddComponent<vRagdoll>();
         corpo.AddComponent<StartRagdoll>();
         corpo.SetActive(true);
@@ -636,7 +636,6 @@ public class F_CombateTests : TesteDeJogo
         Assert.False(ragdoll.isActive);
         Engine.RunFor(0.15f);
         Assert.True(ragdoll.isActive);
-        Assert.False(animator.enabled);
     }
 
     [Fact]

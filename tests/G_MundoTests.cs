@@ -601,19 +601,10 @@ public class G_MundoTests : TesteDeJogo
     }
 
     [Fact]
-    public void G9_basquete_tira_e_devolve_veiculos_e_cavalos_e_sair_dos_desafios_devolve_o_menu_de_pausa()
+    public void G9_sair_dos_desafios_devolve_o_menu_de_pausa()
     {
-        var onOff = OnOffJohn(l => { l.cavalos.SetActive(true); l.carros.SetActive(true); l.bicicletas.SetActive(true); });
+        var onOff = OnOffJohn();
         Engine.RunFrames(1);
-        onOff.entrarBasket();
-        Assert.False(onOff.cavalos.activeSelf);
-        Assert.False(onOff.carros.activeSelf);
-        Assert.False(onOff.bicicletas.activeSelf);
-        onOff.sairBasket();
-        Assert.True(onOff.cavalos.activeSelf);
-        Assert.True(onOff.carros.activeSelf);
-        Assert.True(onOff.bicicletas.activeSelf);
-
         onOff.pauseMenu.enabled = false;
         onOff.entrarDesafios();
         onOff.sairDesafios();

@@ -35,7 +35,6 @@ public class StatsManager : MonoBehaviour {
 
     public class Achievement_t
     {
-        public Achievement m_eAchievementID;
         public bool m_bAchieved;
     }
 
@@ -50,7 +49,6 @@ public class StatsManager : MonoBehaviour {
     public Achievement_t GetAchievement(Achievement achievement)
     {
         Achievement_t a = new Achievement_t();
-        a.m_eAchievementID = achievement;
         a.m_bAchieved = PlayerPrefs.GetInt(ACHIEVEMENT_KEY + achievement, 0) == 1;
         return a;
     }
