@@ -41,15 +41,14 @@ public class PickUpBall : MonoBehaviour {
 		}
 		if (c.CompareTag ("Aro1") || c.CompareTag ("Aro2"))
 		{
-			Score scoreScript = FindObjectOfType<Score> ();
 			if (FindObjectOfType<Limitation> ().doble) {
-				scoreScript.PlusScore (2);
+				hudScript.scoreScript.PlusScore (2);
 				hudScript.FeedbackDoble ();
 			} else {
-				scoreScript.PlusScore (3);
+				hudScript.scoreScript.PlusScore (3);
 				hudScript.FeedbackTriple ();
 			}
-			scoreScript.PlusBalls (1);
+			hudScript.scoreScript.PlusBalls (1);
 		}
 	}
 }
