@@ -94,7 +94,7 @@ public class C_MissoesTests : TesteDeJogo
     public static IEnumerable<object[]> Familia => Dialogos.Keys.Select(t => new object[] { t });
 
     /// The dialog's object as the scene holds it (its trigger box, the missions' manager), started as the scene starts it.
-    Component Abrir(Type tipo)
+    Component Abrir(Type tipo, int cliquesAntes = 0)
     {
         var montar = typeof(Cena).GetMethod("Montar").MakeGenericMethod(tipo);
         Action<Component> campos = d =>
@@ -105,15 +105,20 @@ public class C_MissoesTests : TesteDeJogo
         var acao = Delegate.CreateDelegate(typeof(Action<>).MakeGenericType(tipo), campos.Target, campos.Method);
         var d = (Component)montar.Invoke(null, new object[] { acao, null, true });
         Engine.RunFrames(1);
+        Cliques(cliquesAntes);
         if (!Dialogos.TryGetValue(tipo, out var jeito) || !jeito.porStart) Entra(d);
         return d;
     }
 
-    /// From the start through every line, checking each balloon, to the last `next` (the dialog's end).
+    static void Cliques(int n) { for (int i = 0; i < n; i++) { Engine.Click(); Engine.RunFor(0.5f); } }
+
+    /// From the start through every line, checking each balloon, to the last `next` (the dialog's end); a dialog that
+    /// reads clicks gets clicks (the player's attacks) before its trigger and during its fade, which skip no line.
     Component Percorrer(Type tipo)
     {
         var (_, clique, falas) = Dialogos[tipo];
-        var d = Abrir(tipo);
+        var d = Abrir(tipo, clique ? 7 : 0);
+        Cliques(clique ? 7 : 0);
         Engine.RunFor(4.2f);
         Assert.False(Campo<GameObject>(d, "UIgame").activeSelf);
         Assert.True(Campo<GameObject>(d, "cameraDialogo").activeSelf);

@@ -37,7 +37,7 @@ public class entrarDialogo2 : MonoBehaviour {
 	public gerenciadorMapaMenu mapaMenu;
 
 	private int indice =1;
-	private bool podeNext = true;
+	private bool podeNext = false;
 
 
 
@@ -53,7 +53,7 @@ public class entrarDialogo2 : MonoBehaviour {
 		}
 	}
 
-	void FixedUpdate(){
+	void Update(){
 		if (Input.GetMouseButtonDown (0) && podeNext) {
 			podeNext = false;
 			next ();
@@ -103,6 +103,7 @@ public class entrarDialogo2 : MonoBehaviour {
 		Cursor.visible = true;
 		yield return new WaitForSeconds (1f);
 		acionarBalaoJohn ("Dialogo.14");
+		podeNext = true;
 		yield return new WaitForSeconds (1f);
 
 

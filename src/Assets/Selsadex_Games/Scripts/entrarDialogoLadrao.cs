@@ -32,7 +32,7 @@ public class entrarDialogoLadrao : MonoBehaviour
     public GameObject gerenciadorMissoes;
     public GameObject colliderConversarLoja;
 	int indice = 1;
-	bool podeNext = true;
+	bool podeNext = false;
 	public GameObject miniMap;
 	public GameObject canvasDinamico;
     public gerenciadorMapaMenu mapaMenu;
@@ -48,7 +48,7 @@ public class entrarDialogoLadrao : MonoBehaviour
 		}
 		
 	}
-	void FixedUpdate() {
+	void Update() {
 		if(Input.GetMouseButtonDown(0)) {
 			if(podeNext){
 				podeNext = false;	
@@ -93,6 +93,7 @@ public class entrarDialogoLadrao : MonoBehaviour
         Cursor.visible = true;
        yield return new WaitForSeconds (1f); //esperar animação
        acionarBalaoJohn("Dialogo.19");
+       podeNext = true;
        yield return new WaitForSeconds (1f);
 		
     }

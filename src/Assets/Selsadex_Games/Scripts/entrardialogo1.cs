@@ -33,7 +33,7 @@ public class entrardialogo1 : MonoBehaviour
     public GameObject gerenciadorMissoes;
     public GameObject colliderConversarLoja;
 	int indice = 1;
-	bool podeNext = true;
+	bool podeNext = false;
 	public GameObject miniMap;
 	public GameObject canvasDinamico;
 	public GameObject mapa;
@@ -94,6 +94,7 @@ public class entrardialogo1 : MonoBehaviour
         Cursor.visible = true;
        yield return new WaitForSeconds (1f); //esperar animação
        acionarBalaoJohn("Dialogo.1");
+       podeNext = true;
        yield return new WaitForSeconds (1f);
 		
     }
