@@ -19,6 +19,7 @@ public class gerenciadorTradutorCodigos : MonoBehaviour {
 		Cursor.visible = true;
 	}
 	public void botaoUP(Text letra){
+		p1i1 = System.Array.IndexOf (alfabeto, letra.text);
 		if(p1i1<36){
 			p1i1 ++;
 			letra.text = alfabeto [p1i1];
@@ -26,6 +27,7 @@ public class gerenciadorTradutorCodigos : MonoBehaviour {
 		}
 	}
 	public void botaoDown(Text letra){
+		p1i1 = System.Array.IndexOf (alfabeto, letra.text);
 		if(p1i1>0){
 			p1i1 --;
 			letra.text = alfabeto [p1i1];

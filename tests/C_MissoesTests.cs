@@ -361,6 +361,7 @@ public class C_MissoesTests : TesteDeJogo
     {
         PlayerPrefs.SetString("traduzir", "true");
         var letras = new[] { new GameObject("l0").AddComponent<Text>(), new GameObject("l1").AddComponent<Text>() };
+        foreach (var l in letras) l.text = "A";
         var cod = Cena.Montar<gerenciadorTradutorCodigos>(c =>
         {
             c.letras = new[] { "B", "A" };
@@ -379,13 +380,12 @@ public class C_MissoesTests : TesteDeJogo
         cod.botaoUP(letras[0]);
         cod.botaoUP(letras[1]);
         Assert.Equal("C", letras[0].text);
-        Assert.Equal("D", letras[1].text);
+        Assert.Equal("B", letras[1].text);
         cod.confirmaP1();
         Engine.RunFor(5f);
         Assert.False(cod.dialogo.activeSelf);
         Assert.True(cod.gameObject.activeSelf && cod.interacao.activeSelf);
 
-        cod.botaoDown(letras[1]);
         cod.botaoDown(letras[0]);
         cod.botaoDown(letras[1]);
         Assert.Equal("B", letras[0].text);
