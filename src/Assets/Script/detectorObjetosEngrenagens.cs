@@ -31,9 +31,9 @@ public class detectorObjetosEngrenagens : MonoBehaviour
     }
 
     // Update is called once per frame
-    void FixedUpdate()
+    void Update()
     {
-        if (Input.GetKey("e") && pode)
+        if (Input.GetKeyDown("e") && pode)
         {
 
             pode = false;

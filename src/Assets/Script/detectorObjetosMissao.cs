@@ -45,9 +45,9 @@ public class detectorObjetosMissao : MonoBehaviour
     }
 
     // Update is called once per frame
-    void FixedUpdate()
+    void Update()
     {
-        if (Input.GetKey("e") && pode && PlayerPrefs.GetString("cavaloPause") != "true" && PlayerPrefs.GetString("entrouCarro") != "true" && PlayerPrefs.GetString("entrouBike") != "true")
+        if (Input.GetKeyDown("e") && pode && PlayerPrefs.GetString("cavaloPause") != "true" && PlayerPrefs.GetString("entrouCarro") != "true" && PlayerPrefs.GetString("entrouBike") != "true")
         {
 
             pode = false;

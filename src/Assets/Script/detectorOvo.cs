@@ -34,9 +34,9 @@ public class detectorOvo : MonoBehaviour
     }
 
     // Update is called once per frame
-    void FixedUpdate()
+    void Update()
     {
-        if (Input.GetKey("e") && pode)
+        if (Input.GetKeyDown("e") && pode)
         {
 
             pode = false;
