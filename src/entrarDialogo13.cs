@@ -53,6 +53,7 @@ public class entrarDialogo13 : MonoBehaviour
     }
     IEnumerator iniciarDialogo()
     {
+        GetComponent<BoxCollider>().enabled = false;
         mapaMenu.enabled = false;
         miniMap.SetActive(false);
         canvasDinamico.SetActive(false);

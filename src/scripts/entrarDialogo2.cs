@@ -63,6 +63,7 @@ public class entrarDialogo2 : MonoBehaviour {
 	}
 
 	IEnumerator iniciarDialogo(){
+		GetComponent<BoxCollider> ().enabled = false;
 		mapaMenu.enabled = false;
 		miniMap.SetActive (false);
 		canvasDinamico.SetActive (false);

@@ -61,6 +61,7 @@ public class entrarDialogo20 : MonoBehaviour {
 
 
 	IEnumerator iniciarDialogo(){
+		GetComponent<BoxCollider> ().enabled = false;
 		mapaMenu.enabled = false;
 		miniMap.SetActive (false);
 		canvasDinamico.SetActive (false);

@@ -62,6 +62,7 @@ public class entrarDialogo21 : MonoBehaviour {
 
 
 	IEnumerator iniciarDialogo(){
+		GetComponent<BoxCollider> ().enabled = false;
 		mapaMenu.enabled = false;
 		miniMap.SetActive (false);
 		canvasDinamico.SetActive (false);

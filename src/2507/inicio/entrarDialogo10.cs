@@ -49,6 +49,7 @@ public class entrarDialogo10 : MonoBehaviour
 
 	IEnumerator iniciarDialogo()
 	{
+		GetComponent<BoxCollider>().enabled = false;
 		mapaMenu.enabled = false;
 		miniMap.SetActive(false);
 		canvasDinamico.SetActive(false);

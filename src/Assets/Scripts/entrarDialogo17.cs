@@ -68,6 +68,7 @@ public class entrarDialogo17 : MonoBehaviour {
 
 	IEnumerator iniciarDialogo(){
 
+		this.GetComponent<BoxCollider> ().enabled = false;
 		mapaMenu.enabled = false;
 
 		miniMap.SetActive (false);

@@ -61,6 +61,7 @@ public class entrarDialogo8b : MonoBehaviour
 
     IEnumerator iniciarDialogo()
     {
+        GetComponent<BoxCollider>().enabled = false;
         mapaMenu.enabled = false;
         miniMap.SetActive(false);
         canvasDinamico.SetActive(false);

@@ -65,6 +65,7 @@ public class entrarDialogo9 : MonoBehaviour
 
     IEnumerator iniciarDialogo()
     {
+        GetComponent<BoxCollider>().enabled = false;
         mapaMenu.enabled = false;
         miniMap.SetActive(false);
         canvasDinamico.SetActive(false);

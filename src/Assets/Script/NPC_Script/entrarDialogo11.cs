@@ -51,6 +51,7 @@ public class entrarDialogo11 : MonoBehaviour
 
     IEnumerator iniciarDialogo()
     {
+        GetComponent<BoxCollider>().enabled = false;
         mapaMenu.enabled = false;
         miniMap.SetActive(false);
         canvasDinamico.SetActive(false);

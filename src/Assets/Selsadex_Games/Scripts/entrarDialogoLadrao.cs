@@ -59,6 +59,7 @@ public class entrarDialogoLadrao : MonoBehaviour
 	}
 
 	IEnumerator iniciarDialogo() {
+        GetComponent<BoxCollider>().enabled = false;
         mapaMenu.enabled = false;
         miniMap.SetActive(false);
         canvasDinamico.SetActive(false);

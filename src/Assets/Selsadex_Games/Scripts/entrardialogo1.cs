@@ -60,6 +60,7 @@ public class entrardialogo1 : MonoBehaviour
 	}
 
 	IEnumerator iniciarDialogo() {
+        GetComponent<BoxCollider>().enabled = false;
         mapaMenu.enabled = false;
         zumbiZumbizando.SetActive(false);
 		miniMap.SetActive(false);

@@ -77,6 +77,7 @@ public class entrarDialogo6 : MonoBehaviour
 
     IEnumerator iniciarDialogo()
     {
+        GetComponent<BoxCollider>().enabled = false;
         mapaMenu.enabled = false;
         zumbiZumbizando.SetActive(false);
         miniMap.SetActive(false);

@@ -79,6 +79,7 @@ public class entrarDialogo7 : MonoBehaviour
 
     IEnumerator iniciarDialogo()
     {
+        GetComponent<BoxCollider>().enabled = false;
         mapaMenu.enabled = false;
         zumbiZumbizando.SetActive(false);
         miniMap.SetActive(false);

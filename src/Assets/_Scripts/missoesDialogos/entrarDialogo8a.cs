@@ -64,6 +64,7 @@ public class entrarDialogo8a : MonoBehaviour
 
     IEnumerator iniciarDialogo()
     {
+        GetComponent<BoxCollider>().enabled = false;
         mapaMenu.enabled = false;
         miniMap.SetActive(false);
         canvasDinamico.SetActive(false);

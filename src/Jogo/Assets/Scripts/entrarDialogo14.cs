@@ -71,6 +71,7 @@ public class entrarDialogo14 : MonoBehaviour
     IEnumerator iniciarDialogo()
     {
 
+        this.GetComponent<BoxCollider>().enabled = false;
         mapaMenu.enabled = false;
         miniMap.SetActive(false);
         canvasDinamico.SetActive(false);

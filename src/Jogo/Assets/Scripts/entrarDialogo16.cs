@@ -70,6 +70,7 @@ public class entrarDialogo16 : MonoBehaviour
     IEnumerator iniciarDialogo()
     {
 
+        this.GetComponent<BoxCollider>().enabled = false;
         mapaMenu.enabled = false;
         miniMap.SetActive(false);
         canvasDinamico.SetActive(false);
