@@ -33,7 +33,7 @@ public class entrardialogo1 : MonoBehaviour
     public GameObject gerenciadorMissoes;
     public GameObject colliderConversarLoja;
 	int indice = 1;
-	bool podeNext = true;
+	bool podeNext = false;
 	public GameObject miniMap;
 	public GameObject canvasDinamico;
 	public GameObject mapa;
@@ -60,6 +60,7 @@ public class entrardialogo1 : MonoBehaviour
 	}
 
 	IEnumerator iniciarDialogo() {
+        GetComponent<BoxCollider>().enabled = false;
         mapaMenu.enabled = false;
         zumbiZumbizando.SetActive(false);
 		miniMap.SetActive(false);
@@ -94,6 +95,7 @@ public class entrardialogo1 : MonoBehaviour
         Cursor.visible = true;
        yield return new WaitForSeconds (1f); //esperar animação
        acionarBalaoJohn("Dialogo.1");
+       podeNext = true;
        yield return new WaitForSeconds (1f);
 		
     }
