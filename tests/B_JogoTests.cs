@@ -249,6 +249,24 @@ public class B_JogoTests : TesteDeJogo
     }
 
     [Fact]
+    public void B5_pontos_de_arco_enchem_a_barra_do_arco_e_nao_os_de_reparar()
+    {
+        Frases();
+        PlayerPrefs.SetFloat(H.SKILL_REPARAR_KEY, 50);
+        MontarJogo();
+        var popup = habilidades.gerenciadorShowSkills;
+        Engine.RunFor(2.1f);
+        habilidades.DarPontos(H.SKILL_ARCO_KEY, 30);
+        Engine.RunFor(10.5f);
+        Assert.True(popup.iarcheryGui.activeSelf);
+        Assert.Equal(30f, popup.barraGenerica.value);
+        habilidades.DarPontos(H.SKILL_REPARAR_KEY, 10);
+        Engine.RunFor(9f);
+        Assert.True(popup.irepairGui.activeSelf);
+        Assert.Equal(60f, popup.barraGenerica.value);
+    }
+
+    [Fact]
     public void B5_chave_de_habilidade_desconhecida_e_recusada_com_erro()
     {
         MontarJogo();

@@ -8,7 +8,7 @@ public class showSkillPoints : MonoBehaviour {
 	public GameObject canvasSkills, skillBackground, pointsBackground;
 	public Text textoHabilidade, pontosAdd;
 	private string skill;
-	private int points, pontosAtuais, pontosEscalar, pontosCorrer, pontosReparar,pontosBicicleta,pontosBasquete,pontosPescar,pontosCavalos,pontosCarro,pontosCaminhao,pontostraducao;
+	private int points, pontosAtuais, pontosEscalar, pontosCorrer, pontosReparar,pontosBicicleta,pontosBasquete,pontosPescar,pontosCavalos,pontosCarro,pontosCaminhao,pontostraducao,pontosArco;
 	public AudioClip powerBar;
 	public GameObject locomotionGui, repairGui, basketGui, cyclingGui, archeryGui, climbGui, driveCarGui, driveTruckGui, fishingGui, horseGui, pianoGui;
 	public GameObject ilocomotionGui, irepairGui, ibasketGui, icyclingGui, iarcheryGui, iclimbGui, idriveCarGui, idriveTruckGui, ifishingGui, ihorseGui, ipianoGui;
@@ -153,9 +153,9 @@ public class showSkillPoints : MonoBehaviour {
 			break;
 		case "Skill.Bow":
 			iarcheryGui.SetActive (true);
-			barraGenerica.value = pontosReparar;
+			barraGenerica.value = pontosArco;
 			StartCoroutine (correrBarra(points));
-			pontosReparar = pontosReparar + points;
+			pontosArco = pontosArco + points;
 			break;
 		case "Skill.Car":
 			idriveCarGui.SetActive (true);
@@ -304,6 +304,7 @@ public class showSkillPoints : MonoBehaviour {
 		pontosCarro = (int)PersistenceManager.instance.skills.carro;
 		pontosCaminhao = (int)PersistenceManager.instance.skills.caminhao;
 		pontostraducao = (int)PersistenceManager.instance.skills.piano;
+		pontosArco = (int)PersistenceManager.instance.skills.arco;
 	}
 
 	IEnumerator correrBarra(int pontos) {
