@@ -163,8 +163,10 @@ public class gerenciadorMapaMenu : MonoBehaviour {
 		uiSalvou.SetActive (true);
 		yield return new WaitForSeconds (1f);
 		uiSalvou.SetActive (false);
-		Time.timeScale = 0f;
-		Cursor.visible = true;
+		if (paused) {
+			Time.timeScale = 0f;
+			Cursor.visible = true;
+		}
 	}
 	public void irConquista(){
 		hudConquistas.SetActive (true);

@@ -82,6 +82,8 @@ public class B_JogoTests : TesteDeJogo
         Engine.RunFrames(1);
         Assert.False(g.canvasMapa.activeSelf || g.mapa.activeSelf);
 
+        Engine.Press(KeyCode.Escape);
+        Engine.RunFrames(1);
         g.salvarJogo();
         Assert.True(g.uiSalvando.activeSelf);
         Assert.Equal(9, PlayerPrefs.GetInt("moedas"));
@@ -90,6 +92,12 @@ public class B_JogoTests : TesteDeJogo
         Engine.RunFor(1f);
         Assert.False(g.uiSalvou.activeSelf);
         Assert.Equal(0f, Time.timeScale);
+        // Saved, then resumed within the two seconds: the game runs on.
+        g.salvarJogo();
+        Engine.Press(KeyCode.Escape);
+        Engine.RunFor(2.1f);
+        Assert.Equal(1f, Time.timeScale);
+        Assert.False(g.canvasPaused.activeSelf);
 
         g.Menu();
         Assert.Equal(1f, Time.timeScale);
