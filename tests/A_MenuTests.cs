@@ -45,5 +45,9 @@ public class A_MenuTests : TesteDeJogo
         m.simulador();
         Assert.Equal("simulation", PlayerPrefs.GetString("mode"));
         Assert.False(m.checkCampanha.activeSelf);
+        m.selecionarModo();
+        Engine.RunFor(2.1f);
+        Assert.True(m.UImodoJogo.activeSelf);
+        Assert.False(m.fadeOut3.activeSelf || m.slots.activeSelf);
     }
 }

@@ -309,7 +309,7 @@ public class menu : MonoBehaviour {
 
         slots.SetActive(false);
         UImodoJogo.SetActive(true);
-        fadeOut.SetActive(false);
+        fadeOut3.SetActive(false);
 
     }
 
