@@ -307,6 +307,26 @@ public class E_ColetaLojaTests : TesteDeJogo, IDisposable
         Assert.True(r.objetoPaiDestruir == null);
     }
 
+    [Theory]
+    [InlineData(false, false)] // pede martelo e machado; John só tem o martelo
+    [InlineData(true, true)]   // pede martelo, machado e pé de cabra; John tem martelo e machado
+    public void E4_reparo_sem_todas_as_ferramentas_pedidas_fica_recusado(bool peDecabra, bool machado)
+    {
+        PlayerPrefs.SetString("machado", machado ? "true" : "false");
+        Jogo(madeiras: 8, minerios: 3, moedas: 20, martelo: true);
+        var r = Cena.Montar<repararConstrucoes>(r =>
+        {
+            r.martelo = r.machado = true; r.peDecabra = peDecabra;
+            r.john = john; r.cameraJohn = ComDof("cameraJohn");
+            r.btItensInsuficientes.SetActive(true);
+        });
+        Engine.Frame();
+        Engine.Press(KeyCode.E);
+        Engine.Frame();
+        Assert.True(r.HUDReparo.activeSelf && r.machadoIcon.activeSelf);
+        Assert.True(r.btItensInsuficientes.activeSelf);
+    }
+
     [Fact]
     public void E5_mensagemFaltaHabilidade_aparece_ao_entrar_e_some_ao_sair()
     {

@@ -153,10 +153,10 @@ public class repararConstrucoes : MonoBehaviour {
 	
 		if (qtdMadeira <= PersistenceManager.instance.inventory.madeiras && qtdMinerio <= PersistenceManager.instance.inventory.minerios && qtdMoeda <= PersistenceManager.instance.inventory.moedas) {
 		
-			if (martelo && PersistenceManager.instance.inventory.martelo) {
+			if (martelo && PersistenceManager.instance.inventory.martelo && (!machado || PersistenceManager.instance.inventory.machado) && (!peDecabra || PersistenceManager.instance.inventory.lockPick)) {
 				btItensInsuficientes.SetActive (false);
 			}
-			if (martelo && machado && PersistenceManager.instance.inventory.martelo && PlayerPrefs.GetString ("machado") == "true") {
+			if (martelo && machado && !peDecabra && PersistenceManager.instance.inventory.martelo && PlayerPrefs.GetString ("machado") == "true") {
 				btItensInsuficientes.SetActive (false);
 			}
 			if (martelo && machado && peDecabra && PlayerPrefs.GetString ("martelo") == "true" && PlayerPrefs.GetString ("machado") == "true" && PlayerPrefs.GetString ("peDecabra") == "true") {
