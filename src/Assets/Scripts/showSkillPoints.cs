@@ -258,8 +258,12 @@ public class showSkillPoints : MonoBehaviour {
             }
 			break;
 		case "Skill.Bow":
+			if (PlayerPrefs.GetString ("skillArco") != "true") {
+				PlayerPrefs.SetString ("skillArco", "true");
 				sarcheryGui.SetActive (true);
+				canvasAdquirida.SetActive (true);
                 StatsManager.Instance.AddSkillLearned();
+            }
             break;
 		case "Skill.Car":
 			if (PlayerPrefs.GetString ("skillCarro") != "true") {
