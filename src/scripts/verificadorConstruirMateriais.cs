@@ -31,9 +31,11 @@ public class verificadorConstruirMateriais : MonoBehaviour {
 	public void verificar() {
 		if (qtdMadeiras <= PersistenceManager.instance.inventory.madeiras && qtdMinerios <= PersistenceManager.instance.inventory.minerios && PersistenceManager.instance.inventory.martelo == true) {
 			mensagemAutorizando.SetActive (true);
+			mensagemInsuficiente.SetActive (false);
 			podeConstruir = true;
 		} else {
 			mensagemInsuficiente.SetActive (true);
+			mensagemAutorizando.SetActive (false);
 			podeConstruir = false;
 		}
 	}
