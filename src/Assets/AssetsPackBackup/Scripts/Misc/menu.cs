@@ -242,7 +242,7 @@ public class menu : MonoBehaviour {
 
     public void verificarDone()
     {
-        if (sincronizado.progress == 0.9f)
+        if (sincronizado != null && sincronizado.progress == 0.9f)
         {            
             sincronizado.allowSceneActivation = true;
         }
