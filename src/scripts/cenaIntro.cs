@@ -53,6 +53,7 @@ public class cenaIntro : MonoBehaviour
         sincronizado.allowSceneActivation = false; // só permite a mudança do level quando eu quiser
         yield return new WaitForSeconds(1f);
         yield return new WaitForSeconds(99f);
+        skip = true;
         video.Stop();
         loading.SetActive(true);
         InvokeRepeating("verificarDone", 1, 1);

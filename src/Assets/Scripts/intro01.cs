@@ -24,6 +24,7 @@ public class intro01 : MonoBehaviour {
     void OnEnd()
 
     {
+        pulou = true;
         StartCoroutine("next");
     }
 
