@@ -82,6 +82,8 @@ public class B_JogoTests : TesteDeJogo
         Engine.RunFrames(1);
         Assert.False(g.canvasMapa.activeSelf || g.mapa.activeSelf);
 
+        Engine.Press(KeyCode.Escape);
+        Engine.RunFrames(1);
         g.salvarJogo();
         Assert.True(g.uiSalvando.activeSelf);
         Assert.Equal(9, PlayerPrefs.GetInt("moedas"));
@@ -90,6 +92,12 @@ public class B_JogoTests : TesteDeJogo
         Engine.RunFor(1f);
         Assert.False(g.uiSalvou.activeSelf);
         Assert.Equal(0f, Time.timeScale);
+        // Saved, then resumed within the two seconds: the game runs on.
+        g.salvarJogo();
+        Engine.Press(KeyCode.Escape);
+        Engine.RunFor(2.1f);
+        Assert.Equal(1f, Time.timeScale);
+        Assert.False(g.canvasPaused.activeSelf);
 
         g.Menu();
         Assert.Equal(1f, Time.timeScale);
@@ -246,6 +254,24 @@ public class B_JogoTests : TesteDeJogo
         Assert.Equal("Você ganhou 15 pontos", popup.pontosAdd.text);
         Assert.Equal(15f, popup.barraGenerica.value);
         Assert.Empty(Engine.Errors);
+    }
+
+    [Fact]
+    public void B5_pontos_de_arco_enchem_a_barra_do_arco_e_nao_os_de_reparar()
+    {
+        Frases();
+        PlayerPrefs.SetFloat(H.SKILL_REPARAR_KEY, 50);
+        MontarJogo();
+        var popup = habilidades.gerenciadorShowSkills;
+        Engine.RunFor(2.1f);
+        habilidades.DarPontos(H.SKILL_ARCO_KEY, 30);
+        Engine.RunFor(10.5f);
+        Assert.True(popup.iarcheryGui.activeSelf);
+        Assert.Equal(30f, popup.barraGenerica.value);
+        habilidades.DarPontos(H.SKILL_REPARAR_KEY, 10);
+        Engine.RunFor(9f);
+        Assert.True(popup.irepairGui.activeSelf);
+        Assert.Equal(60f, popup.barraGenerica.value);
     }
 
     [Fact]

@@ -242,7 +242,7 @@ public class menu : MonoBehaviour {
 
     public void verificarDone()
     {
-        if (sincronizado.progress == 0.9f)
+        if (sincronizado != null && sincronizado.progress == 0.9f)
         {            
             sincronizado.allowSceneActivation = true;
         }
@@ -309,7 +309,7 @@ public class menu : MonoBehaviour {
 
         slots.SetActive(false);
         UImodoJogo.SetActive(true);
-        fadeOut.SetActive(false);
+        fadeOut3.SetActive(false);
 
     }
 
