@@ -271,9 +271,11 @@ public class F_CombateTests : TesteDeJogo
 
         bumper.SendMessage("OnTriggerEnter", Col(arvore));
         arma.SendMessage("OnTriggerEnter", Col(arvoreNaArma));
+        bumper.SendMessage("OnTriggerEnter", Col(lata));
         Engine.RunFrames(1);
-        Assert.True(arvore && arvoreNaArma);
+        Assert.True(arvore && arvoreNaArma && lata);
         Assert.Equal(6, arvore.energia);
+        Assert.Equal(5, lata.energia);
         Assert.Equal(0, PlayerPrefs.GetInt("score"));
 
         bumper.SendMessage("OnTriggerEnter", Col(arvore));
@@ -285,7 +287,7 @@ public class F_CombateTests : TesteDeJogo
         Assert.NotNull(GameObject.Find("ArvoreCaida(Clone)"));
         Assert.NotNull(GameObject.Find("ArvoreCortada(Clone)"));
         Assert.Equal(30, PlayerPrefs.GetInt("score"));
-        Assert.Null(GameObject.Find("propsLifeQuebrado(Clone)"));
+        Assert.NotNull(GameObject.Find("propsLifeQuebrado(Clone)"));
         Assert.Empty(Engine.Errors);
     }
 

@@ -46,8 +46,9 @@ public class colisaoProps : MonoBehaviour {
 		if(other.CompareTag("propsLife")){
 			//PROPS QUE CAEM (LATA, PANELA, CAIXA), CADA HIT TIRA 5 DE VIDA
 			other.GetComponent<lifeProps>().tirarEnergia(5);
-			other.GetComponent<lifeProps>().verificarDestruido();
-			Destroy(other.gameObject);
+			if (other.GetComponent<lifeProps>().verificarDestruido()) {
+				Destroy(other.gameObject);
+			}
 		}
 
 	}
