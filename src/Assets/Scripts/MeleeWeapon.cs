@@ -199,7 +199,7 @@ public class MeleeWeapon : MonoBehaviour
         }
 
 
-        repetirDestruicao= true;
+        StartCoroutine(tempoRepetir());
         verificarScore();
 
     }
