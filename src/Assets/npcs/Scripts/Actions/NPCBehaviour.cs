@@ -33,7 +33,7 @@ public class NPCBehaviour : MonoBehaviour
     {
         if (hitSounds.Length > 0)
         {
-            GetComponent<AudioSource>().PlayOneShot(hitSounds[UnityEngine.Random.Range(0, hitSounds.Length - 1)]);
+            GetComponent<AudioSource>().PlayOneShot(hitSounds[UnityEngine.Random.Range(0, hitSounds.Length)]);
         }
     }
 
@@ -63,7 +63,7 @@ public class NPCBehaviour : MonoBehaviour
 
         do
         {
-            skillIndex = UnityEngine.Random.Range(0, GerenciadorDeHabilidades.SKILLS.Length - 1);
+            skillIndex = UnityEngine.Random.Range(0, GerenciadorDeHabilidades.SKILLS.Length);
             if (Array.FindIndex(alreadyTaken, (string valor) =>
             {
                 return valor == GerenciadorDeHabilidades.SKILLS[skillIndex];
@@ -79,7 +79,7 @@ public class NPCBehaviour : MonoBehaviour
     {
         bool isMoving = GetComponent<NavMeshAgent>().speed > 0;
         GameObject[] options = isMoving ? deathScenesPrefabMoving : deathScenesPrefabStanding;
-        int index = UnityEngine.Random.Range(0, options.Length - 1);
+        int index = UnityEngine.Random.Range(0, options.Length);
 
         return options[index];
     }
@@ -91,7 +91,7 @@ public class NPCBehaviour : MonoBehaviour
 
     private AudioClip GetRandomScream()
     {
-        int index = UnityEngine.Random.Range(0, screams.Length - 1);
+        int index = UnityEngine.Random.Range(0, screams.Length);
         return screams[index];
     }
 

@@ -41,7 +41,7 @@ public class NPCBehaviourCoringa : MonoBehaviour
     {
         if (hitSounds.Length > 0)
         {
-            GetComponent<AudioSource>().PlayOneShot(hitSounds[UnityEngine.Random.Range(0, hitSounds.Length - 1)]);
+            GetComponent<AudioSource>().PlayOneShot(hitSounds[UnityEngine.Random.Range(0, hitSounds.Length)]);
         }
     }
 
@@ -71,7 +71,7 @@ public class NPCBehaviourCoringa : MonoBehaviour
 
         do
         {
-            skillIndex = UnityEngine.Random.Range(0, GerenciadorDeHabilidades.SKILLS.Length - 1);
+            skillIndex = UnityEngine.Random.Range(0, GerenciadorDeHabilidades.SKILLS.Length);
             if (Array.FindIndex(alreadyTaken, (string valor) =>
             {
                 return valor == GerenciadorDeHabilidades.SKILLS[skillIndex];
@@ -87,7 +87,7 @@ public class NPCBehaviourCoringa : MonoBehaviour
     {
         bool isMoving = GetComponent<NavMeshAgent>().speed > 0;
         GameObject[] options = isMoving ? deathScenesPrefabMoving : deathScenesPrefabStanding;
-        int index = UnityEngine.Random.Range(0, options.Length - 1);
+        int index = UnityEngine.Random.Range(0, options.Length);
 
         return options[index];
     }
@@ -99,7 +99,7 @@ public class NPCBehaviourCoringa : MonoBehaviour
 
     private AudioClip GetRandomScream()
     {
-        int index = UnityEngine.Random.Range(0, screams.Length - 1);
+        int index = UnityEngine.Random.Range(0, screams.Length);
         return screams[index];
     }
 
