@@ -28,7 +28,7 @@ public class NPCBehaviourCoringa : MonoBehaviour
 
     void Start()
     {
-        numeroRandom = UnityEngine.Random.Range(0, 8);
+        numeroRandom = UnityEngine.Random.Range(0, 9);
         sortearHabilidades();
         
         controller = GetComponent<Animator>();
