@@ -95,7 +95,7 @@ public class NPCBehaviorHorse : MonoBehaviour
 
     private float GetRandomPoints()
     {
-        return UnityEngine.Random.Range(1, 3);
+        return UnityEngine.Random.Range(1, 4);
     }
 
     private AudioClip GetRandomScream()

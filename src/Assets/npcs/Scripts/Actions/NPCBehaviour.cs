@@ -86,7 +86,7 @@ public class NPCBehaviour : MonoBehaviour
 
     private float GetRandomPoints()
     {
-        return UnityEngine.Random.Range(1, 3);
+        return UnityEngine.Random.Range(1, 4);
     }
 
     private AudioClip GetRandomScream()

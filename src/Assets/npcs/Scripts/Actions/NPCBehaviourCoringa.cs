@@ -94,7 +94,7 @@ public class NPCBehaviourCoringa : MonoBehaviour
 
     private float GetRandomPoints()
     {
-        return UnityEngine.Random.Range(1, 3);
+        return UnityEngine.Random.Range(1, 4);
     }
 
     private AudioClip GetRandomScream()
