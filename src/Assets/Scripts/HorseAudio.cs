@@ -87,7 +87,7 @@ public class HorseAudio : MonoBehaviour {
     }
     private void PlayAudioStopGalloping()
     {
-        if (Random.Range(1, 1) == 1)
+        if (Random.Range(1, 3) == 1)
         {
             extrasAudioSource.PlayOneShot(GetRandomClip(Neighing));
         }
