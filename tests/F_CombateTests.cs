@@ -649,7 +649,7 @@ public class F_CombateTests : TesteDeJogo
         Assert.Equal(new Vector3(0, 1.7f, 0.2f), rosto.Find("Vomito(Clone)").position);
 
         UnityEngine.Random.InitState(7);
-        float esperado = UnityEngine.Random.Range(0, 200) / 100f;
+        float esperado = UnityEngine.Random.Range(0, 201) / 100f;
         UnityEngine.Random.InitState(7);
         var idle = Cena.Montar<IdleBehaviour>(i => { i.idleTypes = 3; i.time = 2; i.gameObject.AddComponent<Animator>().SetFloat("idleType", -1); });
         Engine.RunFor(1.9f);

@@ -14,7 +14,7 @@ public class IdleBehaviour : MonoBehaviour {
 
     void ChangeIdleType()
     {
-        float value = (Random.Range(0,(idleTypes-1)*100))/100f;
+        float value = (Random.Range(0,(idleTypes-1)*100+1))/100f;
         controller.SetFloat("idleType", value);
     }
 
