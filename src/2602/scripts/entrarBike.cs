@@ -119,7 +119,10 @@ public class entrarBike : MonoBehaviour
         foraBike = true;
         alterarPode();
         trilhaJohn.SetActive(true);
-        minimap.GetComponent<uGUIMinimap>().Reiniciar();
+        try { minimap.GetComponent<uGUIMinimap>().Reiniciar(); }
+        catch (System.Exception ex) {
+            Debug.LogWarning("Minimap não foi encontrado no entrarBike > sairBike");
+        }
         yield return new WaitForSeconds(0.1f);
         cavalos.SetActive(true);
         
