@@ -19,7 +19,8 @@ public class trigger_setores_npcs : MonoBehaviour {
 
 	void OnTriggerExit(Collider other){
 		if (other.tag == "Player") {
-			for (int a = 0; a < posicoes.Length; a++) {
+			StopAllCoroutines ();
+			for (int a = 0; a < instanciados.transform.childCount; a++) {
 				Destroy (instanciados.transform.GetChild (a).gameObject);
 			}
 		}
