@@ -9,7 +9,7 @@ public class Setor : MonoBehaviour
 
     [SerializeField]
     public int situacaoAtualDoSetor;
-    private bool playerDentroDoSetor;
+    public bool playerDentroDoSetor;
 
     private bool resetRespawn = false;
 

@@ -87,7 +87,8 @@ public class SetoresManager : MonoBehaviour
 
         foreach (Setor setor in setores)
         {
-            setor.situacaoAtualDoSetor = 6;
+            if (!setor.playerDentroDoSetor)
+                setor.situacaoAtualDoSetor = 6;
         }
     }
 }
