@@ -153,7 +153,7 @@ public class repararConstrucoes : MonoBehaviour {
 	
 		if (qtdMadeira <= PersistenceManager.instance.inventory.madeiras && qtdMinerio <= PersistenceManager.instance.inventory.minerios && qtdMoeda <= PersistenceManager.instance.inventory.moedas) {
 		
-			if (martelo && PersistenceManager.instance.inventory.martelo && (!machado || PersistenceManager.instance.inventory.machado) && (!peDecabra || PersistenceManager.instance.inventory.lockPick)) {
+			if (martelo && !machado && !peDecabra && PersistenceManager.instance.inventory.martelo) {
 				btItensInsuficientes.SetActive (false);
 			}
 			if (martelo && machado && !peDecabra && PersistenceManager.instance.inventory.martelo && PlayerPrefs.GetString ("machado") == "true") {
