@@ -156,7 +156,7 @@ public class D_MinigamesTests : TesteDeJogo
     }
 
     /// Clicks when the sweeping bar is inside (or outside) the window the rock shows.
-    static void Bater(minerar m, bool dentro)
+    static void Bater(minerar m, bool dentro, float espera = 0.7f)
     {
         Assert.True(Ate(() =>
         {
@@ -165,7 +165,7 @@ public class D_MinigamesTests : TesteDeJogo
             return Privado<bool>(m, "podeBater") && (dentro ? v >= min + 2 && v <= max - 2 : v < min - 2 || v > max + 2);
         }, 5f));
         Clicar();
-        Engine.RunFor(0.7f);
+        Engine.RunFor(espera);
     }
 
     [Fact]
@@ -183,6 +183,15 @@ public class D_MinigamesTests : TesteDeJogo
         PersistenceManager.instance.Save();
         Assert.Equal(3, PlayerPrefs.GetInt("minerios"));
         Assert.Empty(Engine.Errors);
+    }
+
+    [Fact]
+    public void D2_o_ultimo_acerto_logo_apos_outro_ainda_mostra_o_premio()
+    {
+        var m = MontarMina(2);
+        Bater(m, true); Bater(m, true); Bater(m, true, 0f); Bater(m, true);
+        Assert.Equal(7, Privado<int>(m, "acertou"));
+        Assert.True(m.hudPremio.activeSelf);
     }
 
     // ---- D4 digging ----

@@ -350,7 +350,7 @@ public class minerar : MonoBehaviour {
 			ultmoEstados();
 		
 		}
-		if (acertou == 6) {
+		if (acertou >= 6) {
 		
 			apresentarPremio();
 		}
