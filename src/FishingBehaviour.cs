@@ -130,6 +130,7 @@ public class FishingBehaviour : MonoBehaviour
 					coolDownFishing = true;
                 yield return new WaitForSeconds(1f);
                 ui.ShowCatchUI(currentFish);
+                continue;
 				}
 
 

@@ -104,6 +104,7 @@ public class D_MinigamesTests : TesteDeJogo
 
             LancarAteMorder(p);
             Assert.True(Ate(() => { Clicar(); Engine.RunFrames(5); return p.ui.caught1.activeSelf; }, 1f));
+            Assert.False(p.ui.lineBrokeUI.activeSelf);
             Engine.RunFor(2.1f);
             Assert.True(p.ui.catchUI.activeSelf);
             Assert.Equal("Big Fish", p.ui.fishName.text);
