@@ -223,7 +223,7 @@ public class D_MinigamesTests : TesteDeJogo
     [Fact]
     public void D4_cavar_E_tres_acertos_na_seta_certa_ganham_moedas_no_inventario_e_E_fecha()
     {
-        UnityEngine.Random.InitState(2);
+        UnityEngine.Random.InitState(5);
         var c = MontarCavar<controleCavar, detectorcavar>(5);
         Assert.False(John.activeSelf);
         for (int i = 0; i < 3; i++) Cavar(c, true);
@@ -252,6 +252,17 @@ public class D_MinigamesTests : TesteDeJogo
         Assert.True(((GameObject)c.dialogo).activeSelf);
         Assert.True(John.activeSelf);
         Assert.Empty(Engine.Errors);
+    }
+
+    [Fact]
+    public void D4_cavar_missao_tambem_pode_dar_a_toalha()
+    {
+        UnityEngine.Random.InitState(4);
+        var c = MontarCavar<controleCavarMissao, detectorCavarMissao>(0);
+        for (int i = 0; i < 3; i++) Cavar(c, true);
+        Engine.RunFor(0.5f);
+        Assert.True(((GameObject[])c.uiPremios)[2].activeSelf);
+        Assert.Equal(0, PersistenceManager.instance.inventory.moedas);
     }
 
     [Fact]

@@ -44,7 +44,7 @@ public class controleCavar : MonoBehaviour
         audioAmbiente.SetActive(false);
         iconePa.SetActive(false);
 
-        indicePremio = Random.Range(0, 2); //==se variar o 0 a 2 tem o premio diferente
+        indicePremio = Random.Range(0, 3); //==se variar o 0 a 2 tem o premio diferente
         barraErro.maxValue = maxValor; //== o max de erro antes de quebrar a pa
         barraCavar.maxValue = maxValor; //== o max de acertos antes de encher a barra e achar o premio
         acertos = 0; //== o acertos comeca em 0
