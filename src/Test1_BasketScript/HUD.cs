@@ -205,7 +205,7 @@ public class HUD : MonoBehaviour
 							
 							if (showTimerToStart == false) {
 
-							timerAgarraPelota += Time.deltaTime;
+							if (Event.current.type == EventType.Repaint) timerAgarraPelota += Time.deltaTime;
 							
 								if (this.timerAgarraPelota >= 5) {
 									lanzaBolaScript.counterAgarralaBola = 3;
@@ -228,7 +228,7 @@ public class HUD : MonoBehaviour
 							lanzaBolaScript.PlaySound (2, 1f);
 							a++;
 						}
-						timerCombo += Time.deltaTime;
+						if (Event.current.type == EventType.Repaint) timerCombo += Time.deltaTime;
 					} else {
 						timerCombo = 0;
 						pasodex2ax3 = 1;
@@ -239,7 +239,7 @@ public class HUD : MonoBehaviour
 				if (scoreScript.counterx3 == 0) {
 					if (timerCombo < 2f && pasodex2ax3 == 1) {
 						
-						timerCombo += Time.deltaTime;
+						if (Event.current.type == EventType.Repaint) timerCombo += Time.deltaTime;
 						if (a == 0) {
 							
 							lanzaBolaScript.PlaySound (2, 1f);
@@ -269,7 +269,7 @@ public class HUD : MonoBehaviour
 				
 					if (gameOver) {
 
-						waitToShow += Time.deltaTime;
+						if (Event.current.type == EventType.Repaint) waitToShow += Time.deltaTime;
 
 						if (waitToShow > 4) {
 							

@@ -180,5 +180,12 @@ namespace UnityEngine
         }
         public static void DrawTexture(Rect r, Texture t) { }
     }
+    /// The GUI event that OnGUI handles: the stand-in calls OnGUI once a frame, and that call is the frame's repaint.
+    public sealed class Event
+    {
+        public static Event current { get; } = new Event();
+        public EventType type => EventType.Repaint;
+    }
+    public enum EventType { Repaint = 7 }
 
 }
