@@ -110,6 +110,7 @@ public class HUD : MonoBehaviour
 					timerParaBonificacion = 90;
 					
 					timerGame = 30;
+					fiveSecLeft = 5;
 					
 					maxTime = 1;
 					
