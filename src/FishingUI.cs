@@ -126,7 +126,7 @@ public class FishingUI : MonoBehaviour
         carretelSom.GetComponent<AudioSource>().Play();
         lancarLinhaInstructions.SetActive(false);
         tempoEspera.SetActive(true);
-        for(int i = 0; i < 10; i++)
+        for(int i = 0; i < 10 && tempoEspera.activeSelf; i++)
         {
             yield return new WaitForSeconds(0.2f);
             if (i == 1 || i == 4 || i == 7)
