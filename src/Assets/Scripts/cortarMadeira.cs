@@ -64,7 +64,7 @@ public class cortarMadeira : MonoBehaviour
                 GetComponent<AudioSource>().Stop();
                 GetComponent<AudioSource>().PlayOneShot(cortando); //== toca o audio de cortar
                 barraCortar.value = barraCortar.value + 1; //== sobe pra barra de cortado
-                barraLenhaFill.fillAmount = barraLenhaFill.fillAmount + 0.0333f;
+                barraLenhaFill.fillAmount = barraLenhaFill.fillAmount + 0.0334f;
                 StartCoroutine(voltarestado());//== voltar aos estados iniciais
             }
         }
