@@ -61,6 +61,7 @@ public class inputsArgolas : MonoBehaviour
     {
         pauseMenu.GetComponent<gerenciadorMapaMenu>().enabled = true;
         Cursor.visible = false;
+        canvasPremio.SetActive(false);
         Instantiate(fadeTempo, this.gameObject.transform.position, this.gameObject.transform.rotation);
         StartCoroutine("tempoAntesSaida");
     }

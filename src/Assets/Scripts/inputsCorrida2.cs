@@ -84,6 +84,7 @@ public class inputsCorrida2 : MonoBehaviour
     {
         pauseMenu.GetComponent<gerenciadorMapaMenu>().enabled = true;
         Cursor.visible = false;
+        canvasPremio.SetActive(false);
         Instantiate(fadeTempo, this.gameObject.transform.position, this.gameObject.transform.rotation);
         StartCoroutine("tempoAntesSaida");
     }
