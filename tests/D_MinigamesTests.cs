@@ -104,6 +104,7 @@ public class D_MinigamesTests : TesteDeJogo
 
             LancarAteMorder(p);
             Assert.True(Ate(() => { Clicar(); Engine.RunFrames(5); return p.ui.caught1.activeSelf; }, 1f));
+            Assert.False(p.ui.lineBrokeUI.activeSelf);
             Engine.RunFor(2.1f);
             Assert.True(p.ui.catchUI.activeSelf);
             Assert.Equal("Big Fish", p.ui.fishName.text);
@@ -156,7 +157,7 @@ public class D_MinigamesTests : TesteDeJogo
     }
 
     /// Clicks when the sweeping bar is inside (or outside) the window the rock shows.
-    static void Bater(minerar m, bool dentro)
+    static void Bater(minerar m, bool dentro, float espera = 0.7f)
     {
         Assert.True(Ate(() =>
         {
@@ -165,7 +166,7 @@ public class D_MinigamesTests : TesteDeJogo
             return Privado<bool>(m, "podeBater") && (dentro ? v >= min + 2 && v <= max - 2 : v < min - 2 || v > max + 2);
         }, 5f));
         Clicar();
-        Engine.RunFor(0.7f);
+        Engine.RunFor(espera);
     }
 
     [Fact]
@@ -183,6 +184,15 @@ public class D_MinigamesTests : TesteDeJogo
         PersistenceManager.instance.Save();
         Assert.Equal(3, PlayerPrefs.GetInt("minerios"));
         Assert.Empty(Engine.Errors);
+    }
+
+    [Fact]
+    public void D2_o_ultimo_acerto_logo_apos_outro_ainda_mostra_o_premio()
+    {
+        var m = MontarMina(2);
+        Bater(m, true); Bater(m, true); Bater(m, true, 0f); Bater(m, true);
+        Assert.Equal(7, Privado<int>(m, "acertou"));
+        Assert.True(m.hudPremio.activeSelf);
     }
 
     // ---- D4 digging ----
@@ -213,7 +223,7 @@ public class D_MinigamesTests : TesteDeJogo
     [Fact]
     public void D4_cavar_E_tres_acertos_na_seta_certa_ganham_moedas_no_inventario_e_E_fecha()
     {
-        UnityEngine.Random.InitState(2);
+        UnityEngine.Random.InitState(5);
         var c = MontarCavar<controleCavar, detectorcavar>(5);
         Assert.False(John.activeSelf);
         for (int i = 0; i < 3; i++) Cavar(c, true);
@@ -242,6 +252,17 @@ public class D_MinigamesTests : TesteDeJogo
         Assert.True(((GameObject)c.dialogo).activeSelf);
         Assert.True(John.activeSelf);
         Assert.Empty(Engine.Errors);
+    }
+
+    [Fact]
+    public void D4_cavar_missao_tambem_pode_dar_a_toalha()
+    {
+        UnityEngine.Random.InitState(4);
+        var c = MontarCavar<controleCavarMissao, detectorCavarMissao>(0);
+        for (int i = 0; i < 3; i++) Cavar(c, true);
+        Engine.RunFor(0.5f);
+        Assert.True(((GameObject[])c.uiPremios)[2].activeSelf);
+        Assert.Equal(0, PersistenceManager.instance.inventory.moedas);
     }
 
     [Fact]
