@@ -26,7 +26,7 @@ public class HungerBehaviour : MonoBehaviour {
         {
             if(currentHunger>=hungerStates[i])
             {
-                zombieController.SetFloat("ZombieState", (float)i);
+                zombieController.SetFloat("ZombieState", i);
                 if(controller.recovering)
                 {
                     AddHunger(hungerRate*10);
