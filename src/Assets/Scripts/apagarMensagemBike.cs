@@ -1,14 +1,14 @@
 using UnityEngine;
 
 public class apagarMensagemBike : MonoBehaviour {
-	GameObject texto, texto2;
+	GameObject textoBicicleta, textoHabilidade;
 	
 	void Start () {
-		texto = GameObject.Find("zumbinovo/Canvas textos dinamicos ligado/textos de interações ligado/texto de ações - andar bicicleta");
-		texto.SetActive(false);
+		textoBicicleta = GameObject.Find("zumbinovo/Canvas textos dinamicos ligado/textos de interações ligado/texto de ações - andar bicicleta");
+		textoBicicleta.SetActive(false);
 
-		texto2 = GameObject.Find("zumbinovo/Canvas textos dinamicos ligado/textos de interações ligado/texto interaçao - habilidade generica");
-		texto2.SetActive(false);
+		textoHabilidade = GameObject.Find("zumbinovo/Canvas textos dinamicos ligado/textos de interações ligado/texto interaçao - habilidade generica");
+		textoHabilidade.SetActive(false);
 		
 	}
 	
