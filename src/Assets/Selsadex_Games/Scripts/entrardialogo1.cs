@@ -226,8 +226,8 @@ public class entrardialogo1 : MonoBehaviour
 
 
 	void fimDepapo () {
-		GerenciadorDeHabilidades a = Invector.vGameController.instance.currentPlayer.GetComponent<GerenciadorDeHabilidades>();
-        a.DarPontos(GerenciadorDeHabilidades.SKILL_MOVIMENTACAO_KEY, 100f);
+		GerenciadorDeHabilidades skillsManager = Invector.vGameController.instance.currentPlayer.GetComponent<GerenciadorDeHabilidades>();
+        skillsManager.DarPontos(GerenciadorDeHabilidades.SKILL_MOVIMENTACAO_KEY, 100f);
 		GetComponent<AudioSource>().PlayOneShot ( nextAudio );
 		avatarJohn.SetActive (false);
 		dialogoJohn.SetActive (false);
