@@ -32,7 +32,7 @@ public class carHitNpcs : MonoBehaviour
 			if( currentVictim.tag == "Player" )
 			{
 			}
-			else if( (bool)currentVictim.GetComponent<NPCBehaviour>() )
+			else if( currentVictim.GetComponent<NPCBehaviour>() )
 			{
 				if( currentVictim.GetComponent<NPCBehaviour>().isJusticeiro)
 				{
@@ -94,7 +94,7 @@ public class carHitNpcs : MonoBehaviour
 	}
 	private IEnumerator tempoSubstituirRagdoll(){
 		yield return new WaitForSeconds(4);
-		if( (bool)currentVictim.GetComponent<NPCBehaviour>() ){
+		if( currentVictim.GetComponent<NPCBehaviour>() ){
 			Instantiate(currentVictim.GetComponent<NPCBehaviour>().deadPrefab, currentVictim.transform.position, currentVictim.transform.rotation);
 			Destroy(currentVictim.gameObject);
 
