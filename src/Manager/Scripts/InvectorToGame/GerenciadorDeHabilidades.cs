@@ -25,8 +25,8 @@ public class GerenciadorDeHabilidades : MonoBehaviour {
 										SKILL_PLANTAR_KEY, SKILL_BASQUETE_KEY, SKILL_PESCAR_KEY, SKILL_CAVALO_KEY, SKILL_ARCO_KEY,
                                         SKILL_CARRO_KEY, SKILL_PIANO_KEY, SKILL_CAMINHAO_KEY};
     public Text fraseHabilidade;
-    private string habilidades2;
-    private float pontos2;
+    private string ultimaHabilidade;
+    private float ultimosPontos;
 
     //determina a quantidade de pontos minima necessarios
     private float PONTOS_PARA_GANHAR_HABILIDADE = 100;
@@ -53,8 +53,8 @@ public class GerenciadorDeHabilidades : MonoBehaviour {
 			float pontosAtuais = PersistenceManager.instance.GetSkill(habilidade) + pontos;
 
 			PersistenceManager.instance.SetSkill(habilidade, pontosAtuais);
-            habilidades2 = habilidade;
-            pontos2 = pontos;
+            ultimaHabilidade = habilidade;
+            ultimosPontos = pontos;
 
             gerenciadorShowSkills.iniciarContabilizar(habilidade, pontos);
            
@@ -98,6 +98,6 @@ public class GerenciadorDeHabilidades : MonoBehaviour {
     IEnumerator mostrarPontosGanhos()
     {
         yield return new WaitForSeconds(1);
-        fraseHabilidade.text = "Ganhou "+pontos2.ToString() + " pontos em " + habilidades2 + ". Pontos atuais nesta habilidade: "+PlayerPrefs.GetFloat(habilidades2) ;
+        fraseHabilidade.text = "Ganhou "+ultimosPontos.ToString() + " pontos em " + ultimaHabilidade + ". Pontos atuais nesta habilidade: "+PlayerPrefs.GetFloat(ultimaHabilidade) ;
     }
 }
