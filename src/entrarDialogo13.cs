@@ -147,9 +147,9 @@ public class entrarDialogo13 : MonoBehaviour
                 case 12:
                     acionarBalaoDr("Dialogo.84");
                     avatarDr.SetActive(true);
-                    GerenciadorDeHabilidades g = Invector.vGameController.instance.currentPlayer.GetComponent<GerenciadorDeHabilidades>();
+                    GerenciadorDeHabilidades gerenciador = Invector.vGameController.instance.currentPlayer.GetComponent<GerenciadorDeHabilidades>();
                     float pontosGastos = PlayerPrefs.GetFloat(GerenciadorDeHabilidades.SKILL_MOVIMENTACAO_KEY);
-                    g.DarPontos(GerenciadorDeHabilidades.SKILL_MOVIMENTACAO_KEY, -pontosGastos);
+                    gerenciador.DarPontos(GerenciadorDeHabilidades.SKILL_MOVIMENTACAO_KEY, -pontosGastos);
                     break;
                 case 13:
                     PlayerPrefs.SetString("fazendaDestruida", "true");
