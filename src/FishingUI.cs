@@ -224,10 +224,10 @@ public class FishingUI : MonoBehaviour
 
     public void SetBarColor()
     {
-        int index = (int)Mathf.Clamp( tensionBarFill.fillAmount * barColors.Length, 0, barColors.Length -1);
-        int index2 = (int)(barColors.Length - 1 - Mathf.Clamp(progressBarFill.fillAmount * barColors.Length, 0, barColors.Length - 1));
-        tensionBarFill.color = new Color(barColors[index].r, barColors[index].g, barColors[index].b);
-        progressBarFill.color = new Color(barColors[index2].r, barColors[index2].g, barColors[index2].b);
+        int tensionIndex = (int)Mathf.Clamp( tensionBarFill.fillAmount * barColors.Length, 0, barColors.Length -1);
+        int progressIndex = (int)(barColors.Length - 1 - Mathf.Clamp(progressBarFill.fillAmount * barColors.Length, 0, barColors.Length - 1));
+        tensionBarFill.color = new Color(barColors[tensionIndex].r, barColors[tensionIndex].g, barColors[tensionIndex].b);
+        progressBarFill.color = new Color(barColors[progressIndex].r, barColors[progressIndex].g, barColors[progressIndex].b);
     }
 
     IEnumerator piscarBotao(GameObject botao)
