@@ -28,8 +28,7 @@ public class GameOverManager : MonoBehaviour
             yield return new WaitForSeconds(0.1f);
         }
         BlackFade.SetActive(true);
-        Image fade = BlackFade.GetComponent<Image>();
-        StartCoroutine(Fade(fade, 4, 1));
+        StartCoroutine(Fade(BlackFade.GetComponent<Image>(), 4, 1));
         yield return new WaitForSeconds(4);
         GameOverText.SetActive(true);
         StartCoroutine(Fade(GameOverText.GetComponent<Text>(), 2, 1));
