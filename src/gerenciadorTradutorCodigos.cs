@@ -9,7 +9,7 @@ public class gerenciadorTradutorCodigos : MonoBehaviour {
 	[Header("Palavra 01 texts")]
 	public Text[] textos;
 	[Header("indice letras")]
-	int p1i1;
+	int indiceLetra;
 	[Header("alfabeto")]
 	public string[]  alfabeto;
 	public AudioClip clique, sucesso, erro;
@@ -19,18 +19,18 @@ public class gerenciadorTradutorCodigos : MonoBehaviour {
 		Cursor.visible = true;
 	}
 	public void botaoUP(Text letra){
-		p1i1 = System.Array.IndexOf (alfabeto, letra.text);
-		if(p1i1<36){
-			p1i1 ++;
-			letra.text = alfabeto [p1i1];
+		indiceLetra = System.Array.IndexOf (alfabeto, letra.text);
+		if(indiceLetra<36){
+			indiceLetra ++;
+			letra.text = alfabeto [indiceLetra];
 			GetComponent<AudioSource> ().PlayOneShot (clique);
 		}
 	}
 	public void botaoDown(Text letra){
-		p1i1 = System.Array.IndexOf (alfabeto, letra.text);
-		if(p1i1>0){
-			p1i1 --;
-			letra.text = alfabeto [p1i1];
+		indiceLetra = System.Array.IndexOf (alfabeto, letra.text);
+		if(indiceLetra>0){
+			indiceLetra --;
+			letra.text = alfabeto [indiceLetra];
 			GetComponent<AudioSource> ().PlayOneShot (clique);
 		}
 	}
