@@ -172,7 +172,7 @@ public class HUD : MonoBehaviour
 				}
 				
 				if (this.timerParaBonificacion <=11 && l==0) {
-					lanzaBolaScript.PlaySound (6, 1f);
+					lanzaBolaScript.PlaySound (Shoot.ID_Last10sec, 1f);
 					l++;
 				}
 				
@@ -187,7 +187,7 @@ public class HUD : MonoBehaviour
 			if (GameStarted == true) {
 				if (showTimerToStart) {
 					if (b == 0) {
-						lanzaBolaScript.PlaySound (3, 1f);
+						lanzaBolaScript.PlaySound (Shoot.ID_Last5secToStart, 1f);
 						b = 1;
 					}
 				}
@@ -226,7 +226,7 @@ public class HUD : MonoBehaviour
 						
 						if (a == 0) {
 							
-							lanzaBolaScript.PlaySound (2, 1f);
+							lanzaBolaScript.PlaySound (Shoot.ID_Yeah, 1f);
 							a++;
 						}
 						if (Event.current.type == EventType.Repaint) timerCombo += Time.deltaTime;
@@ -243,7 +243,7 @@ public class HUD : MonoBehaviour
 						if (Event.current.type == EventType.Repaint) timerCombo += Time.deltaTime;
 						if (a == 0) {
 							
-							lanzaBolaScript.PlaySound (2, 1f);
+							lanzaBolaScript.PlaySound (Shoot.ID_Yeah, 1f);
 							a++;
 						}
 					} else {

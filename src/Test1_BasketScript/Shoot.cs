@@ -80,7 +80,7 @@ public class Shoot : MonoBehaviour
 							playerLookY.enabled = false;
 					if (a == 1) {
 						
-						PlaySound (4, 1f);
+						PlaySound (ID_Bell, 1f);
 						a = a + 1;
 						
 					}
@@ -93,7 +93,7 @@ public class Shoot : MonoBehaviour
 			soundCount = true;
 			if (soundCount) {
 				if (a == 1) {
-					PlaySound (0, 1f);
+					PlaySound (ID_BackgroundMusic, 1f);
 						a = 2;
 				}
 			}
@@ -103,7 +103,7 @@ public class Shoot : MonoBehaviour
 			if (Input.GetMouseButton (0)) {
 
 							soundCount = false;
-				StopSound(0);
+				StopSound(ID_BackgroundMusic);
 				hands.GetComponent <Animation> ().Play ("Pre2");
 				power += Time.deltaTime;
 
@@ -211,38 +211,38 @@ public class Shoot : MonoBehaviour
 	{
 					
 					if (hudScript.showTimerToStart == true) {
-							if (id == 3) {
+							if (id == ID_Last5secToStart) {
 									_channels [0].clip = clips [id];
 									_channels [0].Play ();
 									_channels [0].volume = volumen;
 								
 							}
 					}
-		if (id == 0) {
+		if (id == ID_BackgroundMusic) {
 			_channels [1].clip = clips [id];
 			_channels [1].Play ();
 			this._channels [1].loop = true;
 			_channels [1].volume = volumen;
 		}
-		if (id == 2) {
+		if (id == ID_Yeah) {
 			_channels [2].clip = clips [id];
 			_channels [2].Play ();
 			_channels [2].volume = volumen;
 		}
 		
-		if(id == 6)
+		if(id == ID_Last10sec)
 		{
 			_channels[5].clip = clips[id];
 			_channels[5].Play();
 			_channels[5].volume = volumen;
 		}
 
-		if (id == 4) {
+		if (id == ID_Bell) {
 			_channels [3].clip = clips [id];
 			_channels [3].Play ();
 			_channels [3].volume = volumen;
 		}
-		if (id == 5) {
+		if (id == ID_Cheer) {
 			
 			decisionFestejo = Random.Range (0, 4);
 			if (decisionFestejo >= 2) {
