@@ -147,9 +147,9 @@ public class entrarDialogo13 : MonoBehaviour
                 case 12:
                     acionarBalaoDr("Dialogo.84");
                     avatarDr.SetActive(true);
-                    GerenciadorDeHabilidades gerenciador = Invector.vGameController.instance.currentPlayer.GetComponent<GerenciadorDeHabilidades>();
+                    GerenciadorDeHabilidades skillsManager = Invector.vGameController.instance.currentPlayer.GetComponent<GerenciadorDeHabilidades>();
                     float pontosGastos = PlayerPrefs.GetFloat(GerenciadorDeHabilidades.SKILL_MOVIMENTACAO_KEY);
-                    gerenciador.DarPontos(GerenciadorDeHabilidades.SKILL_MOVIMENTACAO_KEY, -pontosGastos);
+                    skillsManager.DarPontos(GerenciadorDeHabilidades.SKILL_MOVIMENTACAO_KEY, -pontosGastos);
                     break;
                 case 13:
                     PlayerPrefs.SetString("fazendaDestruida", "true");
